@@ -1,0 +1,22 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RandomRotation : MonoBehaviour
+{
+	public RandomRotation()
+	{
+	}
+
+	public virtual void Start()
+	{
+		var yRotation = UnityEngine.Random.Range(0, 360);
+		Vector3 oldEulerAngles;
+		oldEulerAngles = transform.eulerAngles;
+		oldEulerAngles.y = yRotation;
+		transform.eulerAngles = oldEulerAngles;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

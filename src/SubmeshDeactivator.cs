@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SubmeshDeactivator : MonoBehaviour
+{
+	public int timer;
+
+	public GameObject Root;
+
+	public bool enabled;
+
+	public SubmeshDeactivator()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		timer++;
+		if (timer > 50)
+		{
+			timer = 0;
+			gameObject.renderer.enabled = Root.gameObject.renderer.active;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
