@@ -126,10 +126,10 @@ public class Rocket : MonoBehaviour
 		}
 		if (@object.gameObject.tag == "secure")
 		{
-			var lastHealth = (int) @object.gameObject.GetComponent<tat>().health;
+			var lastHealth = (int) @object.gameObject.GetComponent<PowerPlant>().health;
 			Damage = UnityEngine.Random.Range(1000, 2000 + MissionController.Difficulty * 1500);
-			@object.gameObject.GetComponent<tat>().health -= Damage;
-			if (!(@object.gameObject.GetComponent<tat>().health >= 8000))
+			@object.gameObject.GetComponent<PowerPlant>().health -= Damage;
+			if (!(@object.gameObject.GetComponent<PowerPlant>().health >= 8000))
 			{
 				MissionController.InfoMessage = "| POWERPLANT DAMAGE IS CRITICAL |";
 				if (lastHealth > 8000)

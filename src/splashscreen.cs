@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
+public enum Fade { In, Out }
+
 [System.Serializable]
 public class splashscreen :  MonoBehaviour 
 {
