@@ -66,6 +66,7 @@ namespace UnityEngine
             objects.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
+            materials.Clear();
             Physics.Reset();
             SceneName = scene.name;
             Write("scene loaded: " + scene.name);
