@@ -1124,7 +1124,7 @@ public class Player : MonoBehaviour
 	}
 	public virtual void OnCollisionEnter(Collision @object)
 	{
-		if (@object.gameObject.tag == "levelComonent" || @object.gameObject.tag == "secure")
+		if (@object.gameObject.tag == "levelComponent" || @object.gameObject.tag == "secure")
 		{
 			print("on Collosion Whit Level Object");
 			health -= (int)UnityEngine.Random.Range(800, 1200);
