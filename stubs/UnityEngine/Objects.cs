@@ -166,10 +166,12 @@ namespace UnityEngine
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         Func<bool> waitUntil = () => true;
+        int yieldFrame;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
-        internal bool Ready => waitUntil();
+        // Whatever it waits for, a coroutine goes on at the next frame at the earliest.
+        internal bool Ready => Engine.Frame > yieldFrame && waitUntil();
 
         // Runs the body up to its next yield and notes what that yield waits for.
         internal void Step()
@@ -179,6 +181,7 @@ namespace UnityEngine
                 IEnumerator top = stack.Peek();
                 if (!top.MoveNext()) { stack.Pop(); continue; }
                 object y = top.Current;
+                yieldFrame = Engine.Frame;
                 switch (y)
                 {
                     case WaitForSeconds w:
@@ -195,8 +198,7 @@ namespace UnityEngine
                         stack.Push(nested);
                         continue;
                     default:
-                        int frame = Engine.Frame;
-                        waitUntil = () => Engine.Frame > frame;
+                        waitUntil = () => true;
                         break;
                 }
                 return;
