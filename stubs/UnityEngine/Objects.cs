@@ -179,7 +179,14 @@ namespace UnityEngine
             while (stack.Count > 0)
             {
                 IEnumerator top = stack.Peek();
-                if (!top.MoveNext()) { stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    Engine.LogException(e, owner.GetType().Name + " coroutine");
+                    break;
+                }
+                if (!more) { stack.Pop(); continue; }
                 object y = top.Current;
                 yieldFrame = Engine.Frame;
                 switch (y)
