@@ -14,7 +14,7 @@ static class Scenes
     static readonly Vector3 RespawnPosition = new Vector3(0, 250, -600);
     static readonly Vector3 HabitatPosition = new Vector3(600, 40, -300);
     static readonly Vector3 BallPosition = new Vector3(-400, 20, -400);
-    const float WaterHeight = 5, BundleFileSizeMb = 24.6f;
+    const float WaterHeight = 5, ReflectionDepth = 50, BundleFileSizeMb = 24.6f;
     const float PlayerRadius = 10, PlayerDrag = 0.4f, BaseRadius = 150, PlantRadius = 120, BallDrag = 0.5f;
     const float JetRadius = 20, JetDrag = 1, BomberRadius = 35, BomberDrag = 0.5f;
     const float ShipRadius = 120, ShipMass = 5, ShipDrag = 1, DroneRadius = 8, DroneDrag = 1;
@@ -294,7 +294,7 @@ static class Scenes
         GameObject floor = Look(Obj("Floor"), floorMaterial);
         Add<SubmeshDeactivator>(Look(Obj("FloorDetail", floor), floorMaterial)).Root = floor;
         GameObject water = Obj("Water", null, new Vector3(0, WaterHeight, 0));
-        GameObject reflection = Cam(Obj("ReflectionCamera", water));
+        GameObject reflection = Cam(Obj("ReflectionCamera", water, new Vector3(0, -ReflectionDepth, 0)));
         Add<ObliqueNear>(reflection).plane = water.transform;
         p.WatetObject = water;
         GameObject horizon = Look(Obj("StaticHoriziontMountains"), mountains[1]);
