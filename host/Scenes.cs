@@ -285,7 +285,9 @@ static class Scenes
         tat.ReadyIndicator = Obj("ReadyIndicator", bigTat, new Vector3(0, BaseRadius + 20, 0));
         tat.Laser_MainObject = laserMount;
         tat.Laser_RayObject = Inactive(Obj("LaserRay", laserMount, new Vector3(0, 0, 500)));
-        Add<BigTatrotate>(Obj("BigTatRing", bigTat)).speed = BaseSpin;
+        GameObject ring = Obj("BigTatRing", bigTat);
+        Add<BigTatrotate>(ring).speed = BaseSpin;
+        Obj("BigTatRingArm", ring, new Vector3(BaseRadius, 0, 0));
         Add<habitatmain>(Obj("Habitat", null, HabitatPosition)).Player_object = player;
 
         // Environment objects and the level templates that render with the shared materials.

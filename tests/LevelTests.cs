@@ -14,23 +14,15 @@ public class LevelTests
 
     static string Inv(FormattableString s) => FormattableString.Invariant(s);
 
-    static string Screen(string output, int frame) => Regex.Match(output, $@"(?s)== screen \(frame {frame},.*?(?=== screen|$)").Value;
 
     static string Text(string screen, string mesh) => Play.Lines(screen, $"textmesh {mesh}: ")[0].Substring(mesh.Length + 11);
     static bool Shows(string screen, string name) => screen.Contains($"\nobject {name} ");
 
-    static int Count(string screen, string name)
-    {
-        Match m = Regex.Match(screen, $@"\nobject {Regex.Escape(name)} (x(\d+)|\()");
-        return !m.Success ? 0 : m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 1;
-    }
-
-    static int Mountains(string screen) => Count(screen, "Mountain1(Clone)") + Count(screen, "Mountain2(Clone)") + Count(screen, "Mountain3(Clone)");
+    static int Mountains(string screen) => Play.Count(screen, "Mountain1(Clone)") + Play.Count(screen, "Mountain2(Clone)") + Play.Count(screen, "Mountain3(Clone)");
     static float[] Numbers(string text) => text.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-    static float[] Pos(string screen, string name) => Numbers(Regex.Match(screen, $@"\nobject {Regex.Escape(name)} \(([^)]*)\)").Groups[1].Value);
     static string At(float[] p) => string.Join(",", p.Select(v => v.ToString(CultureInfo.InvariantCulture)));
     static float Flat(float[] p, float x, float z) => MathF.Sqrt((p[0] - x) * (p[0] - x) + (p[2] - z) * (p[2] - z));
-    static float Turn(string screen) => Pos(screen, "RaycastPos")[0] - Pos(screen, "Player")[0];
+    static float Turn(string screen) => Play.Pos(screen, "RaycastPos")[0] - Play.Pos(screen, "Player")[0];
 
     // Component positions from the level's scene save.
     static float[][] Placed(string home, int style) => File.ReadAllLines(Path.Combine(home, $"save_{style}.xml"))
@@ -85,8 +77,8 @@ public class LevelTests
     {
         string home = Play.SavedHome();
         string output = Play.Run(home, "oblivion", "130", "60:screen");
-        Assert.Equal(60, Mountains(Screen(output, 60)));
-        Assert.True(Shows(Screen(output, 60), "Loading"));
+        Assert.Equal(60, Mountains(Play.Screen(output, 60)));
+        Assert.True(Shows(Play.Screen(output, 60), "Loading"));
         string loaded = Play.Screen(output);
         Assert.False(Shows(loaded, "Loading"));
         Assert.Equal(118, Mountains(loaded));
@@ -96,7 +88,7 @@ public class LevelTests
         Assert.Contains("[frame 300] on Collosion", output);
         Assert.DoesNotContain("[frame 310] on Collosion", output);
         string[] kinds = { "Tower(Clone)", "Hangar(Clone)", "Antenna(Clone)" };
-        Assert.NotEqual(kinds.Select(k => Count(Screen(output, 690), k)), kinds.Select(k => Count(Play.Screen(output), k)));
+        Assert.NotEqual(kinds.Select(k => Play.Count(Play.Screen(output, 690), k)), kinds.Select(k => Play.Count(Play.Screen(output), k)));
     }
 
     // Job 15: the menu's save sets the drone's stores, fleet and habitat tech (two more drones), and the
@@ -108,7 +100,7 @@ public class LevelTests
             ("electric_storage", 80f), ("VRMode", 0), ("difficulty", 3), ("tech_hab", 2), ("tech_fle", 3));
         string s = Play.Screen(Play.Run(home, "oblivion", "152", "150:key:Escape"));
         Assert.Equal("5000\\n150\\n70\\n80\\n", Text(s, "HUD_Stores"));
-        Assert.Equal("11 22 4 3", string.Join(" ", new[] { "Jet1(Clone)", "Bomber1(Clone)", "FlyCarrier(Clone)", "PowerPlant1(Clone)" }.Select(n => Count(s, n))));
+        Assert.Equal("11 22 4 3", string.Join(" ", new[] { "Jet1(Clone)", "Bomber1(Clone)", "FlyCarrier(Clone)", "PowerPlant1(Clone)" }.Select(n => Play.Count(s, n))));
         Assert.True(Shows(s, "HelperDrone1") && Shows(s, "HelperDrone2"));
         Assert.Contains("Avaiable Drones: 5 /", Text(s, "HUD_Info"));
         Assert.Contains("Search and eliminate all bomber", Text(s, "HUD_Objective"));
@@ -131,7 +123,7 @@ public class LevelTests
         string home = Play.SavedHome(("levelstyle", style), ("difficulty", difficulty), ("VRMode", vr), ("GraphicQualitySetting", quality));
         string output = Play.Run(home, "oblivion", Components[style].ToString(), "1:screen");
         string[] kinds = { "Jet1", "Bomber1", "FlyCarrier", "FlyDroneBase", "FlyHarvester", "Ultimate", "PowerPlant1" };
-        Assert.Equal(counts, string.Join(" ", kinds.Select(k => Count(Screen(output, 1), k + "(Clone)"))));
+        Assert.Equal(counts, string.Join(" ", kinds.Select(k => Play.Count(Play.Screen(output, 1), k + "(Clone)"))));
         Assert.Contains(objective, Text(Play.Screen(output), "HUD_Objective"));
     }
 
@@ -144,9 +136,9 @@ public class LevelTests
         string m = At(CrashSite(home));
         string output = Play.Run(home, "oblivion", "3160", "200:screen", $"700:move:Player:{m}", $"1250:move:Player:{m}",
             $"1800:move:Player:{m}", $"2350:move:Player:{m}", "2352:screen");
-        string s = Screen(output, 200);
-        Assert.StartsWith(string.Join("\\n", new[] { "Jet1", "Bomber1", "FlyCarrier", "PowerPlant1" }.Select(k => Count(s, k + "(Clone)"))), Text(s, "HUD_Counts"));
-        s = Screen(output, 2352);
+        string s = Play.Screen(output, 200);
+        Assert.StartsWith(string.Join("\\n", new[] { "Jet1", "Bomber1", "FlyCarrier", "PowerPlant1" }.Select(k => Play.Count(s, k + "(Clone)"))), Text(s, "HUD_Counts"));
+        s = Play.Screen(output, 2352);
         Assert.Equal("\\nYou lost all of your avaiable drones.", Text(s, "HUD_Objective"));
         Assert.True(Shows(s, "GameStateIndicator_GameOver"));
         Assert.Contains("[frame 3151] scene loaded: menu", output);
@@ -165,7 +157,7 @@ public class LevelTests
     {
         string home = Play.SavedHome(("levelstyle", 0), ("difficulty", difficulty));
         string output = Play.Run(home, "oblivion", "1805", "1100:screen");
-        string s = Screen(output, 1100);
+        string s = Play.Screen(output, 1100);
         Assert.Contains(Inv($"rank increased by {rank} \\n You got {points} upgrade point"), Text(s, "HUD_Objective"));
         Assert.Contains($"Avaiable Drones: {6 - difficulty} / {6 - difficulty}", Text(s, "HUD_Info"));
         Assert.True(Shows(s, "GameStateIndicator_MissionSucessfull"));
@@ -186,17 +178,17 @@ public class LevelTests
             "651:touch:1:moved:1028,400", "700:touch:0:ended:300,400", "700:touch:1:ended:1028,400", "750:screen", "760:turn:Head:0,90,0",
             "800:key:Escape", "801:screen", "805:click:640,360", "806:screen", "830:screen", "840:move:Player:13000,300,0", "855:screen",
             "1000:move:Player:9600,300,0", "1060:screen", "1060:key:Escape", "1061:key:Escape");
-        Assert.Contains("ENGINE CHARGE FOR LAUNCH", Text(Screen(output, 300), "HUD_Info"));
-        Assert.Equal(new float[] { 0, 250, -600 }, Pos(Screen(output, 300), "Player"));
-        float[] p = Pos(Screen(output, 750), "Player");
+        Assert.Contains("ENGINE CHARGE FOR LAUNCH", Text(Play.Screen(output, 300), "HUD_Info"));
+        Assert.Equal(new float[] { 0, 250, -600 }, Play.Pos(Play.Screen(output, 300), "Player"));
+        float[] p = Play.Pos(Play.Screen(output, 750), "Player");
         Assert.True(p[0] > 20 && p[2] > 0);
-        Assert.StartsWith("| DO YOU WANT TO LEAVE THE GAME ? |", Text(Screen(output, 801), "HUD_Info"));
-        Assert.Equal("", Text(Screen(output, 806), "HUD_Info"));
-        Assert.True(Turn(Screen(output, 830)) > 8);
-        Assert.Equal("TURN BACK ,YOU LEFT THE OPERATION AREA", Text(Screen(output, 855), "HUD_Info"));
-        Assert.True(Flat(Pos(Screen(output, 855), "Player"), 0, -600) < 50);
-        p = Pos(Screen(output, 1060), "Player");
-        Assert.True(Flat(Pos(Screen(output, 1060), "Water"), p[0], p[2]) < 50);
+        Assert.StartsWith("| DO YOU WANT TO LEAVE THE GAME ? |", Text(Play.Screen(output, 801), "HUD_Info"));
+        Assert.Equal("", Text(Play.Screen(output, 806), "HUD_Info"));
+        Assert.True(Turn(Play.Screen(output, 830)) > 8);
+        Assert.Equal("TURN BACK ,YOU LEFT THE OPERATION AREA", Text(Play.Screen(output, 855), "HUD_Info"));
+        Assert.True(Flat(Play.Pos(Play.Screen(output, 855), "Player"), 0, -600) < 50);
+        p = Play.Pos(Play.Screen(output, 1060), "Player");
+        Assert.True(Flat(Play.Pos(Play.Screen(output, 1060), "Water"), p[0], p[2]) < 50);
         Assert.Contains("scene loaded: menu", output);
         Assert.True(Play.Pref(home, "stat_lastgametime") > 0);
     }
@@ -207,12 +199,12 @@ public class LevelTests
     public void TargetingAndWeapons()
     {
         string home = Play.SavedHome(("levelstyle", 2), ("difficulty", 0), ("drone", 2));
-        float[] ship = Pos(Play.Screen(Play.Run(home, "oblivion", "830")), "FlyCarrier(Clone)");
+        float[] ship = Play.Pos(Play.Screen(Play.Run(home, "oblivion", "830")), "FlyCarrier(Clone)");
         string output = Play.Run(home, "oblivion", "860", Inv($"831:move:Player:{ship[0]},{ship[1]},{ship[2] - 400}"), "832:screen");
-        string s = Screen(output, 832);
-        Assert.Equal(Pos(s, "FlyCarrier(Clone)"), Pos(s, "RocketTargetIndicator"));
+        string s = Play.Screen(output, 832);
+        Assert.Equal(Play.Pos(s, "FlyCarrier(Clone)"), Play.Pos(s, "RocketTargetIndicator"));
         Assert.Contains("material MaterialS: texture CrossTex[1]", s);
-        Assert.InRange(Pos(s, "firealignposition")[2], Pos(s, "FlyCarrier(Clone)")[2] - 140, Pos(s, "FlyCarrier(Clone)")[2] - 120);
+        Assert.InRange(Play.Pos(s, "firealignposition")[2], Play.Pos(s, "FlyCarrier(Clone)")[2] - 140, Play.Pos(s, "FlyCarrier(Clone)")[2] - 120);
         Assert.True(new[] { "Rocket_Object(Clone)", "Rocket_ObjectBIG(Clone)", "SmartBombBullet(Clone)" }.All(n => Shows(s, n)));
         Assert.Matches(@"^\| \d+ - \d+ \|$", Text(s, "HUD_Info"));
         s = Play.Screen(output);
@@ -228,14 +220,14 @@ public class LevelTests
         string home = Play.SavedHome(("health", 2000f), ("health_regen", 400f), ("tech_fle", 1));
         string m = At(CrashSite(home));
         string output = Play.Run(home, "oblivion", "930", "650:screen", $"700:move:Player:{m}", "702:screen", "890:screen");
-        string s = Screen(output, 650);
+        string s = Play.Screen(output, 650);
         Assert.Equal("2000\\n100\\n60\\n60\\n", Text(s, "HUD_Stores"));
         Assert.EndsWith("\\n\\n\\n60.0", Text(s, "HUD_Counts"));
         Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Normale", s);
         Assert.True(Shows(s, "HelperDrone1") && !Shows(s, "HelperDrone2"));
         Assert.True(new[] { "Music01", "speeches[0]", "Sounds_EngineStart" }.All(n => s.Contains($"sound {n} x1")));
-        Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Damage", Screen(output, 702));
-        int hit = int.Parse(Text(Screen(output, 890), "HUD_Stores").Split('\\')[0]);
+        Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Damage", Play.Screen(output, 702));
+        int hit = int.Parse(Text(Play.Screen(output, 890), "HUD_Stores").Split('\\')[0]);
         Assert.InRange(hit, 800, 1199);
         Assert.StartsWith($"{hit + 400}\\n", Text(Play.Screen(output), "HUD_Stores"));
         Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Normale", Play.Screen(output));
@@ -249,7 +241,7 @@ public class LevelTests
         string output = Play.Run(Play.SavedHome(), "oblivion", "6", "2:touch:0:began:900,400", "3:touch:0:moved:1000,340",
             "3:touch:1:began:300,500", "4:touch:1:moved:300,700", "4:screen", "5:touch:0:ended:1000,340", "5:touch:1:ended:300,700");
         Assert.Equal(new[] { "texture [872,212,256,256] GUITextures[0]", "texture [772,272,256,256] GUITextures[1]",
-            "texture [172,500,256,256] GUITextures[0]", "texture [172,372,256,256] GUITextures[2]" }, Play.Lines(Screen(output, 4), "texture"));
+            "texture [172,500,256,256] GUITextures[0]", "texture [172,372,256,256] GUITextures[2]" }, Play.Lines(Play.Screen(output, 4), "texture"));
         Assert.Empty(Play.Lines(Play.Screen(output), "texture"));
     }
 
@@ -263,13 +255,13 @@ public class LevelTests
         Assert.True(Shows(s, "camnonvr") && !Shows(s, "camvr1"));
         Assert.True(Turn(s) > 2);
         string output = Play.Run(Play.SavedHome(), "oblivion", "640", "10:turn:Head:0,0,350", "199:screen", "200:key:F2", "201:screen");
-        s = Screen(output, 199);
+        s = Play.Screen(output, 199);
         Assert.True(Shows(s, "camvr1") && Shows(s, "camvr2") && !Shows(s, "camnonvr"));
         Assert.True(Turn(s) > 1);
-        Assert.True(Shows(Screen(output, 201), "camnonvr") && !Shows(Screen(output, 201), "camvr1"));
+        Assert.True(Shows(Play.Screen(output, 201), "camnonvr") && !Shows(Play.Screen(output, 201), "camvr1"));
         s = Play.Screen(output);
-        Assert.NotEqual(new float[] { 0, 250, -600 }, Pos(s, "Player"));
-        Assert.Equal(Pos(s, "Player"), Pos(s, "camnonvr"));
+        Assert.NotEqual(new float[] { 0, 250, -600 }, Play.Pos(s, "Player"));
+        Assert.Equal(Play.Pos(s, "Player"), Play.Pos(s, "camnonvr"));
     }
 
     // Job 21: the level's reflection camera clips what lies above the water and keeps what lies below, every frame.

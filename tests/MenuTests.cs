@@ -13,23 +13,12 @@ public class MenuTests
     const string Plus0 = "click:300,117", Plus1 = "click:300,196", Save = "click:1208,648", Back = "click:1064,648";
     const string Buy = "click:1053,586", GenTier1 = "click:121,131";
 
-    // The screen printed after the given frame.
-    static string At(string output, int frame)
-    {
-        string s = output.Substring(output.IndexOf($"== screen (frame {frame},"));
-        int next = s.IndexOf("== screen", 3);
-        return next < 0 ? s : s.Substring(0, next);
-    }
-
     // Saved values, given as "key=value key=value".
     static void Expect(string home, string values)
     {
         foreach (string kv in values.Split(' '))
             Assert.True(float.Parse(kv.Split('=')[1], CultureInfo.InvariantCulture) == Play.Pref(home, kv.Split('=')[0]), kv + " but saved " + Play.Pref(home, kv.Split('=')[0]));
     }
-
-    static float[] Pos(string screen, string name) =>
-        Play.Lines(screen, $"object {name} (")[0].Split('(', ')')[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
 
     static float Distance(float[] a, float[] b) => MathF.Sqrt(a.Zip(b, (x, y) => (x - y) * (x - y)).Sum());
 
@@ -57,7 +46,7 @@ public class MenuTests
     {
         using var server = new Server();
         string output = Play.RunWith(Play.NewHome(), server.Url + "/empty", "downloader", "60", "10:screen", "20:click:211,568", "40:key:Escape");
-        Assert.Contains("Assets Download Error.", At(output, 10));
+        Assert.Contains("Assets Download Error.", Play.Screen(output, 10));
         Assert.Contains("[frame 20] scene loaded: downloader", output);
         Assert.Contains("[frame 40] quit", output);
         string log = Path.Combine(server.Data, "empty", "android", "assetbundles", "log");
@@ -95,7 +84,7 @@ public class MenuTests
     {
         string output = Play.Run(Play.SavedHome(), "menu", "400", "300:screen", quit);
         Assert.Equal(new[] { "Start Game", "Drone Upgrade", "Technology", "Settings", "Quit" },
-            Play.Lines(At(output, 300), "button [237,").Select(l => l.Substring(l.IndexOf("] ") + 2)));
+            Play.Lines(Play.Screen(output, 300), "button [237,").Select(l => l.Substring(l.IndexOf("] ") + 2)));
         Assert.Contains("[frame 310] quit", output);
     }
 
@@ -109,8 +98,8 @@ public class MenuTests
         string output = Play.RunWith(home, server.Url, "menu", "610", StartGame, "560:" + LevelRight, "563:" + LevelRight, "566:" + LevelLeft,
             "570:" + Difficulty, "575:" + VR, "580:" + Help, "590:" + DroneSelect, "595:click:970,381", "600:screen", "605:click:309,381", "610:" + Go);
         Assert.Contains("open URL: http://games-host.example/wordpress/?page_id=258", output);
-        Assert.Contains("Select your drone for the battle", At(output, 600));
-        Assert.Contains("texture [805,216,331,331] StartGame_GuiObjects[18]", At(output, 600));
+        Assert.Contains("Select your drone for the battle", Play.Screen(output, 600));
+        Assert.Contains("texture [805,216,331,331] StartGame_GuiObjects[18]", Play.Screen(output, 600));
         Assert.Contains("[frame 610] scene loaded: oblivion", output);
         Expect(home, "levelstyle=2 difficulty=2 VRMode=0 droneID=0 drone=0 health=3200");
         Assert.EndsWith("|0|2|2|10.0|0.0", OneFile(Path.Combine(server.Data, "android", "drone17_pro", "stat")));
@@ -125,9 +114,9 @@ public class MenuTests
         var events = Enumerable.Range(560, 21).Select(f => f + ":" + Plus0).Concat(new[] { Upgrade, "590:click:1226,54",
             "600:click:324,497", "605:screen", "610:click:1035,475", "620:click:1071,353", "880:screen", "890:click:755,353", "1150:" + Save });
         string output = Play.Run(home, new[] { "menu", "1151" }.Concat(events).ToArray());
-        Assert.Contains("label [143,58,396,40] 4680 hp", At(output, 605));
-        Assert.Contains("Average Damage:\\n\t55 sp", At(output, 605));
-        Assert.Contains("label [143,58,396,40] 4500 hp", At(output, 880));
+        Assert.Contains("label [143,58,396,40] 4680 hp", Play.Screen(output, 605));
+        Assert.Contains("Average Damage:\\n\t55 sp", Play.Screen(output, 605));
+        Assert.Contains("label [143,58,396,40] 4500 hp", Play.Screen(output, 880));
         Expect(home, "dr1_0=20 weapons_0=1 upgradepoints=9 droneID=0");
 
         output = Play.Run(home, "menu", "840", Upgrade, "560:" + Plus1, "570:" + Back, "830:click:400,220");
@@ -141,7 +130,7 @@ public class MenuTests
     {
         string home = Play.SavedHome(("upgradepoints", 25f));
         string output = Play.Run(home, "menu", "570", Tech, "560:" + GenTier1, "561:screen", "570:" + Buy);
-        Assert.Contains("Ammunition generator modul.", At(output, 561));
+        Assert.Contains("Ammunition generator modul.", Play.Screen(output, 561));
         Expect(home, "tech_gen=1 upgradepoints=15");
     }
 
@@ -152,8 +141,8 @@ public class MenuTests
         string home = Play.SavedHome();
         string output = Play.Run(home, "menu", "600", Settings, "560:click:400,112", "562:click:400,112", "564:click:400,112",
             "566:click:400,112", "570:click:400,220", "572:click:400,220", "580:screen", "590:click:400,436");
-        Assert.Contains("View Distance:7000m", At(output, 580));
-        Assert.Contains("Graphics Quality: Low", At(output, 580));
+        Assert.Contains("View Distance:7000m", Play.Screen(output, 580));
+        Assert.Contains("Graphics Quality: Low", Play.Screen(output, 580));
         Assert.Contains("] Start Game", Play.Screen(output));
         Expect(home, "CloningDistanceTreshold=7000 GraphicQualitySetting=2");
     }
@@ -191,13 +180,13 @@ public class MenuTests
         string home = Play.SavedHome();
         string output = Play.Run(home, "menu", "571", "5:key:F4", "10:key:F11", Settings, "560:screen", "570:key:F6");
         Assert.Contains("screenshot requested: ", output);
-        Assert.Equal(6, Play.Lines(At(output, 560), "button [237,").Length);
+        Assert.Equal(6, Play.Lines(Play.Screen(output, 560), "button [237,").Length);
         Expect(home, "upgradepoints=200");
 
         Play.Save(home, ("upgradepoints", 0f));
         output = Play.Run(home, "menu", "42", "10:key:F12", "20:screen", "30:key:F11", "40:key:F5");
-        Assert.Contains("] 135.0", At(output, 20));
-        Assert.Contains("] 200.0", At(output, 20));
+        Assert.Contains("] 135.0", Play.Screen(output, 20));
+        Assert.Contains("] 200.0", Play.Screen(output, 20));
         Assert.Contains("[frame 40] scene loaded: menu", output);
         Expect(home, "rank=0 upgradepoints=5");
     }
@@ -207,11 +196,11 @@ public class MenuTests
     public void MenuDronesDriftAndSelectedGlidesToHighlight()
     {
         string output = Play.Run(Play.SavedHome(), "menu", "600", "50:screen", "290:screen", Upgrade);
-        string early = At(output, 50), late = At(output, 290), upgrade = Play.Screen(output);
-        for (int i = 0; i < 3; i++) Assert.True(Distance(Pos(early, "MenuDrone" + i), Pos(late, "MenuDrone" + i)) > 0.1f);
-        Assert.True(Distance(Pos(late, "MenuDrone0"), Pos(late, "HighlightPos")) > 1);
-        Assert.True(Distance(Pos(upgrade, "MenuDrone0"), Pos(upgrade, "HighlightPos")) < 0.05f);
-        Assert.True(Distance(Pos(upgrade, "MenuDrone1"), Pos(upgrade, "HighlightPos")) > 1);
+        string early = Play.Screen(output, 50), late = Play.Screen(output, 290), upgrade = Play.Screen(output);
+        for (int i = 0; i < 3; i++) Assert.True(Distance(Play.Pos(early, "MenuDrone" + i), Play.Pos(late, "MenuDrone" + i)) > 0.1f);
+        Assert.True(Distance(Play.Pos(late, "MenuDrone0"), Play.Pos(late, "HighlightPos")) > 1);
+        Assert.True(Distance(Play.Pos(upgrade, "MenuDrone0"), Play.Pos(upgrade, "HighlightPos")) < 0.05f);
+        Assert.True(Distance(Play.Pos(upgrade, "MenuDrone1"), Play.Pos(upgrade, "HighlightPos")) > 1);
     }
 
     // Rule: technology tiers are bought in order for 10 points; out of order or owned does nothing.

@@ -24,13 +24,15 @@ static class Play
 
     // Runs `host SCENE FRAMES EVENTS...`; www is the game server's base URL, or null for none
     // (then a closed port on this machine, so the game finds no connection).
-    public static string RunWith(string home, string www, params string[] args)
+    public static string RunWith(string home, string www, params string[] args) => RunSeeded(7, home, www, args);
+
+    public static string RunSeeded(int seed, string home, string www, params string[] args)
     {
         var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = home };
         start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
         foreach (string a in args) start.ArgumentList.Add(a);
         start.Environment["UNITY_HOME"] = home;
-        start.Environment["UNITY_SEED"] = "7";
+        start.Environment["UNITY_SEED"] = seed.ToString();
         start.Environment["UNITY_WWW_BASE"] = www ?? "http://127.0.0.1:9";
         using Process p = Process.Start(start);
         string output = p.StandardOutput.ReadToEnd();
@@ -68,6 +70,21 @@ static class Play
 
     // The last screen print of a run's output.
     public static string Screen(string output) => output.Substring(output.LastIndexOf("== screen"));
+
+    // The screen printed after the given frame.
+    public static string Screen(string output, int frame) =>
+        Regex.Match(output, $@"(?s)== screen \(frame {frame},.*?(?=== screen|$)").Value;
+
+    // An object's position on a screen, or how many of that name are active.
+    public static float[] Pos(string screen, string name) =>
+        Regex.Match(screen, $@"\nobject {Regex.Escape(name)} \(([^)]*)\)").Groups[1].Value.Split(',')
+            .Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    public static int Count(string screen, string name)
+    {
+        Match m = Regex.Match(screen, $@"\nobject {Regex.Escape(name)} (x(\d+)|\()");
+        return !m.Success ? 0 : m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 1;
+    }
 
     public static string[] Lines(string screen, string start) =>
         screen.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.StartsWith(start)).ToArray();
