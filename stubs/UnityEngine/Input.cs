@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, Space, Return, F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
+    public enum KeyCode { None, Escape, F2, F4, F5, F6, F11, F12 }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
