@@ -129,6 +129,8 @@ static class Program
         var active = Engine.Objects.Where(g => g.activeInHierarchy).ToList();
         foreach (GameObject g in active)
             if (g.GetComponent<TextMesh>() is TextMesh t) Console.WriteLine($"textmesh {g.name}: {Plain(t.text)}");
+        foreach (GameObject g in active)
+            if (g.GetComponent<GUITexture>() is GUITexture t && t.enabled) Console.WriteLine($"guitexture {g.name}: alpha {N(t.color.a)}");
         Color c = RenderSettings.fogColor;
         Console.WriteLine("fog " + (RenderSettings.fog ? "on" : "off"));
         Console.WriteLine($"fog colour {N(c.r)},{N(c.g)},{N(c.b)},{N(c.a)}");
@@ -138,7 +140,9 @@ static class Program
         foreach (var group in active.GroupBy(g => g.name))
         {
             Vector3 p = group.First().transform.position;
-            Console.WriteLine(group.Count() > 1 ? $"object {group.Key} x{group.Count()}" : $"object {group.Key} ({N(p.x)},{N(p.y)},{N(p.z)})");
+            int off = group.Count(g => g.GetComponent<Renderer>() is Renderer r && !r.enabled);
+            Console.WriteLine((group.Count() > 1 ? $"object {group.Key} x{group.Count()}" : $"object {group.Key} ({N(p.x)},{N(p.y)},{N(p.z)})")
+                + (off > 0 ? $", renderer off {off}" : ""));
         }
         foreach (var s in Engine.Sounds) Console.WriteLine($"sound {s.Key} x{s.Value}");
     }

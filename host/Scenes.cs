@@ -214,7 +214,7 @@ static class Scenes
         p.ErrQtr1 = Obj("ErrQtr1", player);
         p.CrossToScale = Obj("Crosshair", player, new Vector3(0, 0, 60));
         p.LaserBeam = Obj("LaserBeam", player, new Vector3(0, 0, 12));
-        Add<DeletetLaserRay>(p.LaserBeam);
+        Add<DeletetLaserRay>(Obj("LaserRay", p.LaserBeam));
         p.GUI_WarningSymbol = Inactive(Obj("WarningSymbol", player, new Vector3(0, 8, 40)));
         p.TextMesh1 = HudText("HUD_Stores", player, new Vector3(-20, -10, 50));
         p.TextMesh2 = HudText("HUD_Counts", player, new Vector3(20, -10, 50));
@@ -275,7 +275,8 @@ static class Scenes
         follow.targetTransform = cameraObject.transform;
         follow.faceForward = true;
 
-        // Base station (tagged secure_outstand: the one Active_Tat leaves out) and habitat.
+        // Base station (tagged secure_outstand: the one Active_Tat leaves out), its ground mount and habitat.
+        GameObject mount = Obj("Tat", null, BasePosition);
         GameObject bigTat = Obj("BigTat", null, BasePosition, "secure_outstand");
         Hit(bigTat, BaseRadius);
         GameObject laserMount = Obj("LaserMount", bigTat);
@@ -294,7 +295,7 @@ static class Scenes
         Material[] mountains = { new Material("MountainMaterial"), new Material("MountainMaterial2"), new Material("MountainMaterial3") };
         var floorMaterial = new Material("FloorMaterial");
         GameObject floor = Look(Obj("Floor"), floorMaterial);
-        Add<SubmeshDeactivator>(Look(Obj("FloorDetail", floor), floorMaterial)).Root = floor;
+        Add<SubmeshDeactivator>(Look(Obj("FloorDetail"), floorMaterial)).Root = floor;
         GameObject water = Obj("Water", null, new Vector3(0, WaterHeight, 0));
         GameObject reflection = Cam(Obj("ReflectionCamera", water, new Vector3(0, -ReflectionDepth, 0)));
         Add<ObliqueNear>(reflection).plane = water.transform;
@@ -310,7 +311,7 @@ static class Scenes
         GameObject[] structures = { Template("Tower"), Template("Hangar"), Template("Antenna") };
         foreach (GameObject s in structures) Hit(s, StructureRadius);
 
-        environment.Tat = bigTat;
+        environment.Tat = mount;
         environment.Floor = floor;
         environment.Water = water;
         environment.StaticHoriziontMountains = horizon;

@@ -239,7 +239,7 @@ public class CombatTests
         string home = Play.SavedHome(("drone", drone));
         string output = Run(home, 130, new[] { "2:move:Player:300,400,-600", "2:tilt:0,-1,0", "100:screen" });
         string loading = Play.Screen(output, 100), screen = Play.Screen(output);
-        Assert.Equal(laser, Play.Count(loading, "LaserBeam"));
+        Assert.Equal(laser, Play.Count(loading, "LaserRay"));
         Assert.Equal(new[] { 300f, 400f, -600f }, Play.Pos(loading, "GFX_ParticleField").Select(v => MathF.Round(v)));
         Assert.InRange(Play.Pos(screen, "Ball")[0], -395, -380);
         Assert.Equal(-400, Play.Pos(screen, "Ball")[2]);

@@ -10,7 +10,7 @@ public class LevelTests
 {
     // Components each style asks for at full quality: loading is over after that many frames.
     static readonly int[] Components = { 1, 120, 120, 55, 150, 40, 1, 15, 120, 190, 200 };
-    static readonly string[] Walls = { "Floor", "Water", "StaticHoriziontMountains", "BigTat" };
+    static readonly string[] Walls = { "Floor", "Water", "StaticHoriziontMountains", "Tat" };
 
     static string Inv(FormattableString s) => FormattableString.Invariant(s);
 
@@ -43,35 +43,47 @@ public class LevelTests
         Assert.Contains("fog on\nfog colour 0.84,0.88,0.93,1\nskybox Skybox_Container[1]\n", s);
         foreach (string m in new[] { "MountainMaterial", "MountainMaterial2", "MountainMaterial3", "FloorMaterial" })
             Assert.Contains($"material {m}: texture Snowfield_Floor_Texture tiling {(m == "FloorMaterial" ? "1,1" : "4,4")}", s);
-        Assert.Equal("Floor Water BigTat", string.Join(" ", Walls.Where(w => Shows(s, w))));
+        Assert.Equal("Floor Water Tat", string.Join(" ", Walls.Where(w => Shows(s, w))));
         Assert.Equal(48, Mountains(s));
     }
 
-    // Job 13 rule: each style's fog, skybox, mountain tiling, shown objects, components (two fewer clones) and height spread.
+    // Job 13 rule: each style's fog, skybox, mountain tiling, shown objects, components (two fewer clones) and height spread;
+    // where the base's mount is hidden the base stands at the respawn point, and the floor detail's renderer is off with the floor (job 32).
     [Theory]
-    [InlineData(1, 0, "on", "0.8,0.7,0.52,1", 0, "1,1 1,1 1,1", "Floor BigTat", 118, 0)]
-    [InlineData(2, 0, "on", "0.84,0.88,0.93,1", 1, "1,1 1,1 1,1", "Floor BigTat", 118, 0)]
-    [InlineData(3, 0, "on", "0.84,0.88,0.93,1", 1, "4,4 4,4 4,4", "Floor Water BigTat", 53, 0)]
-    [InlineData(4, 0, "on", "0.62,0.72,0.64,1", 0, "4,4 1,1 4,4", "Floor StaticHoriziontMountains BigTat", 148, 0)]
-    [InlineData(5, 2, "on", "0.5,0.6,0.7,1", 0, "1,1 1,1 1,1", "Floor BigTat", 28, 0)]
+    [InlineData(1, 0, "on", "0.8,0.7,0.52,1", 0, "1,1 1,1 1,1", "Floor Tat", 118, 0)]
+    [InlineData(2, 0, "on", "0.84,0.88,0.93,1", 1, "1,1 1,1 1,1", "Floor Tat", 118, 0)]
+    [InlineData(3, 0, "on", "0.84,0.88,0.93,1", 1, "4,4 4,4 4,4", "Floor Water Tat", 53, 0)]
+    [InlineData(4, 0, "on", "0.62,0.72,0.64,1", 0, "4,4 1,1 4,4", "Floor StaticHoriziontMountains Tat", 148, 0)]
+    [InlineData(5, 2, "on", "0.5,0.6,0.7,1", 0, "1,1 1,1 1,1", "Floor Tat", 28, 0)]
     [InlineData(6, 0, "off", "0.3,0.32,0.45,1", 6, "8,8 8,8 8,8", "", 0, 0)]
-    [InlineData(7, 0, "on", "0.84,0.88,0.93,1", 1, "1,1 1,1 1,1", "Floor BigTat", 13, 0)]
+    [InlineData(7, 0, "on", "0.84,0.88,0.93,1", 1, "1,1 1,1 1,1", "Floor Tat", 13, 0)]
     [InlineData(8, 0, "on", "0.12,0.14,0.22,1", 4, "1,1 1,1 0.1,0.1", "", 118, 1000)]
     [InlineData(9, 2, "off", "0.12,0.14,0.22,1", 4, "0.1,0.1 0.1,0.1 0.1,0.1", "", 140, 3000)]
     [InlineData(10, 0, "off", "0.12,0.14,0.22,1", 5, "1,1 1,1 1,1", "", 198, 8000)]
     public void LevelStyle(int style, int quality, string fog, string colour, int skybox, string tiling, string shown, int clones, int spread)
     {
         string home = Play.SavedHome(("levelstyle", style), ("GraphicQualitySetting", quality));
-        string s = Play.Screen(Play.Run(home, "oblivion", (clones + 5).ToString()));
+        string s = Play.Screen(Play.Run(home, "oblivion", Math.Max(clones + 5, 60).ToString()));
         Assert.Contains($"fog {fog}\nfog colour {colour}\nskybox Skybox_Container[{skybox}]\n", s);
         Assert.Equal(tiling, string.Join(" ", new[] { "", "2", "3" }.Select(n => Regex.Match(s, $@"material MountainMaterial{n}: texture \S+ tiling (\S+)").Groups[1].Value)));
         Assert.Equal(shown, string.Join(" ", Walls.Where(w => Shows(s, w))));
         Assert.Equal(clones, Mountains(s));
+        Assert.Equal(shown.Contains("Tat") ? new[] { 0f, 60, 0 } : new[] { 0f, 250, -600 }, Play.Pos(s, "BigTat"));
+        Assert.Equal(!shown.Contains("Floor"), s.Contains("\nobject FloorDetail (0,0,0), renderer off 1"));
         Assert.InRange(Placed(home, style).Select(p => Math.Abs(p[1])).DefaultIfEmpty().Max(), spread * 0.8f, spread);
     }
 
-    // Job 14: a clone a frame while "Loading" shows, then loading ends and the scene save is written; a component near the
-    // ship collides, a far one has no collider; the structures shown follow the ship.
+    // Job 13: in style 8 the base, moved to the respawn point, is the one tagged object left out of the HUD's power plant count.
+    [Fact]
+    public void StyleEightCountsEveryPowerPlant()
+    {
+        string s = Play.Screen(Play.Run(Play.SavedHome(("levelstyle", 8)), "oblivion", "520"));
+        Assert.Equal(Play.Count(s, "PowerPlant1(Clone)") + Play.Count(s, "PowerPlant2(Clone)"), int.Parse(Text(s, "HUD_Counts").Split("\\n")[3]));
+    }
+
+    // Job 14: a clone a frame while "Loading" shows, then loading ends and the scene save is written; the components 10000
+    // or more from the ship have their renderer off; a component near the ship collides, a far one has no collider; the
+    // structures shown follow the ship.
     [Fact]
     public void LevelGeneration()
     {
@@ -83,6 +95,8 @@ public class LevelTests
         Assert.False(Shows(loaded, "Loading"));
         Assert.Equal(118, Mountains(loaded));
         Assert.Equal(118, Placed(home, 1).Length);
+        int off = Regex.Matches(loaded, @"\nobject Mountain\d\(Clone\) x\d+, renderer off (\d+)").Sum(m => int.Parse(m.Groups[1].Value));
+        Assert.Equal(Placed(home, 1).Count(p => Vector3.Distance(new Vector3(p[0], p[1], p[2]), new Vector3(0, 250, -600)) >= 10000), off);
         float[] near = CrashSite(home), far = Placed(home, 1).First(p => Flat(p, 0, -600) > 4000);
         output = Play.Run(home, "oblivion", "790", $"300:move:Player:{At(near)}", $"310:move:Player:{At(far)}", "700:move:Player:8000,300,8000", "690:screen");
         Assert.Contains("[frame 300] on Collosion", output);
@@ -210,6 +224,16 @@ public class LevelTests
         s = Play.Screen(output);
         Assert.Contains("sound Sounds_FR1", s);
         Assert.Matches(@"^3200\\n9\d\\n54\\n39\\n$", Text(s, "HUD_Stores"));
+    }
+
+    // Job 18: drone type 1 loses the laser ray (type 2 only), yet its laser fires at the jet before it and uses a charge.
+    [Fact]
+    public void DroneTypeOneFiresItsLaser()
+    {
+        string[] jet = Enumerable.Range(130, 91).Select(f => $"{f}:move:Jet1(Clone):0,250,-350").ToArray();
+        string s = Play.Screen(Play.Run(Play.SavedHome(("drone", 1)), new[] { "oblivion", "240" }.Concat(jet).ToArray()));
+        Assert.Contains("sound Sounds_PlasmaLaser", s);
+        Assert.Equal("59", Text(s, "HUD_Stores").Split("\\n")[3]);
     }
 
     // Job 19: after a crash the drone shows its damage texture below 1200 health and regains health_regen 200 frames
