@@ -470,11 +470,15 @@ public class MissionController : UnityEngine.MonoBehaviour
 			RadarModul();
 			DamageBoosterMain();
 			LevelStatistic();
-			SaveStatistic();
 			if (!EnviromentSetup.LoadingGame)
 			{
 				GameEnd();
 			}
+		}
+		
+		public virtual void LateUpdate ()
+		{
+			SaveStatistic();
 		}
 		
 		public virtual void DamageBoosterMain ()

@@ -1854,7 +1854,7 @@ public IEnumerator LoadUserDB() {
 		WWW www = new WWW(Cloud_UserLink);
 		yield return www;
 
-		if (www.error != "")
+		if (!string.IsNullOrEmpty(www.error))
 		{
 			if (InternetConnection) SaveOnlineDatabase();
 			else {

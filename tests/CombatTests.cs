@@ -43,6 +43,19 @@ public class CombatTests
         Assert.Equal(5.18, Play.Pref(home, "upgradepoints"), 3);
     }
 
+    // Job 16: back twice after the base laser downs a jet leaves for the menu with the session's kill and game time saved;
+    // the start-game screen shows the kill.
+    [Fact]
+    public void BackTwiceSavesTheSessionStatistics()
+    {
+        string home = Play.SavedHome(("tech_tat", 1));
+        string output = Run(home, 537, JetBeforePlayer(130), new[] { "230:key:Escape", "232:key:Escape", "535:click:400,112" });
+        Assert.Contains("[frame 233] scene loaded: menu", output);
+        Assert.Contains("Kills: 1", Play.Screen(output));
+        Assert.Equal(1, Play.Pref(home, "stat_totalkill"));
+        Assert.True(Play.Pref(home, "stat_totalgametime") > 0);
+    }
+
     // Job 23: at difficulty 4 a bomber fires at a plant (repair shown in range), bombers fight unhit, radar marks all, one dies with a drop.
     [Fact]
     public void BomberFiresAtPlantAndPlayerAndDiesWithADrop()

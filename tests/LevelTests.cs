@@ -161,7 +161,8 @@ public class LevelTests
     }
 
     // Job 16 rule: with nothing to fight (a save without a level style) the mission succeeds after 1000 frames, shows the
-    // session statistics, then adds rank and points by difficulty, counts the mission and returns to the menu.
+    // session statistics, then adds rank and points by difficulty, counts the mission, saves its kills (none) and game
+    // time, and returns to the menu.
     [Theory]
     [InlineData(0, 0.5f, 0.5f)]
     [InlineData(1, 1f, 2f)]
@@ -179,6 +180,8 @@ public class LevelTests
         Assert.Equal(rank, Play.Pref(home, "rank"));
         Assert.Equal(5 + points, Play.Pref(home, "upgradepoints"));
         Assert.Equal(1, Play.Pref(home, "stat_missioncompletted"));
+        Assert.Equal(0, Play.Pref(home, "stat_totalkill"));
+        Assert.True(Play.Pref(home, "stat_totalgametime") > 0);
     }
 
     // Job 17: held at the respawn point through the charge; the throttle flies it forward and the second stick sideways;

@@ -147,7 +147,8 @@ public class MenuTests
         Expect(home, "CloningDistanceTreshold=7000 GraphicQualitySetting=2");
     }
 
-    // Job 9: cloud sync saves a richer game to the cloud, restores it on a fresh save, then saves again.
+    // Job 9: cloud sync saves a game where the cloud has none; a fresh save restores a richer cloud copy and leaves it as
+    // it was; a richer local game is saved over it.
     [Fact]
     public void CloudSyncSavesAndRestores()
     {
@@ -155,9 +156,14 @@ public class MenuTests
         string[] sync = { "menu", "570", Settings, "560:click:400,328" };
         string rich = Play.SavedHome(("rank", 50f), ("upgradepoints", 40f)), fresh = Play.SavedHome();
         Play.RunWith(rich, server.Url, sync);
+        string cloud = Assert.Single(Directory.GetFiles(Path.Combine(server.Data, "android", "drone17_users")));
+        Assert.StartsWith("40,50,", File.ReadAllText(cloud));
+        File.WriteAllText(cloud, "120,40,10,7,3,55");
         Assert.Contains("recovered from the game cloud", Play.Screen(Play.RunWith(fresh, server.Url, sync)));
-        Expect(fresh, "rank=50 upgradepoints=40");
+        Expect(fresh, "rank=40 upgradepoints=120 stat_totalkill=10");
+        Assert.Equal("120,40,10,7,3,55", File.ReadAllText(cloud));
         Assert.Contains("saved to the game cloud", Play.Screen(Play.RunWith(rich, server.Url, sync)));
+        Assert.StartsWith("40,50,", File.ReadAllText(cloud));
     }
 
     // Job 10: later starts unlock drone 1 above rank 30 and drone 2 above rank 65.
