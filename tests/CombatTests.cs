@@ -43,6 +43,15 @@ public class CombatTests
         Assert.Equal(5.18, Play.Pref(home, "upgradepoints"), 3);
     }
 
+    // Job 18: drone type 1 loses the laser ray (type 2 only), yet its laser fires at the jet before it and uses a charge.
+    [Fact]
+    public void DroneTypeOneFiresItsLaser()
+    {
+        string s = Play.Screen(Run(Play.SavedHome(("drone", 1)), 240, JetBeforePlayer(130)));
+        Assert.Contains("sound Sounds_PlasmaLaser", s);
+        Assert.Equal("59", Hud(s, "HUD_Stores")[3]);
+    }
+
     // Job 16: back twice after the base laser downs a jet leaves for the menu with the session's kill and game time saved;
     // the start-game screen shows the kill.
     [Fact]

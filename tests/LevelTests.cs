@@ -229,16 +229,6 @@ public class LevelTests
         Assert.Matches(@"^3200\\n9\d\\n54\\n39\\n$", Text(s, "HUD_Stores"));
     }
 
-    // Job 18: drone type 1 loses the laser ray (type 2 only), yet its laser fires at the jet before it and uses a charge.
-    [Fact]
-    public void DroneTypeOneFiresItsLaser()
-    {
-        string[] jet = Enumerable.Range(130, 91).Select(f => $"{f}:move:Jet1(Clone):0,250,-350").ToArray();
-        string s = Play.Screen(Play.Run(Play.SavedHome(("drone", 1)), new[] { "oblivion", "240" }.Concat(jet).ToArray()));
-        Assert.Contains("sound Sounds_PlasmaLaser", s);
-        Assert.Equal("59", Text(s, "HUD_Stores").Split("\\n")[3]);
-    }
-
     // Job 19: after a crash the drone shows its damage texture below 1200 health and regains health_regen 200 frames
     // later; the HUD lists stores, counts and FPS; fleet tech 1 brings one helper; launch sounds and speech play.
     [Fact]
