@@ -218,12 +218,9 @@ public bool CheckLevelComponentDistanceResupply(int distance,Vector3 newpos){
 			if(Vector3.Distance(Object_Positions[i],newpos)<distance){
 				retvalue=false;
 				break;}
-				else {
-				return retvalue;
-				}
 				}
 				
-	return false;
+	return retvalue;
 }
 
 public void LevelInitializing_DatabaseGenerator(){

@@ -524,7 +524,7 @@ public class MissionController : UnityEngine.MonoBehaviour
 			}
 			if (GameOver)
 			{
-				if (PowerPlantConditionsEnabled && Active_Tat == -1)
+				if (PowerPlantConditionsEnabled && Active_Tat == 0)
 				{
 					MissionObjective = "\nYou lost all power plants in the sector.";
 					if (GamOver_Indicator.active == false)
@@ -641,7 +641,7 @@ public class MissionController : UnityEngine.MonoBehaviour
 			if (StatTimer > 500)
 			{
 				MissionController.sessioninfo = "______________________________\nSession Statistic\nAvaiable Drones: " + Player_DroneAvaiable + " / " + Player_TotalDroneAvaiable + "\nGame Time:" + (UnityEngine.Time.time / 60).ToString("F1") + " min\nTotal Kills: " + local_stat_totalkill + "\nCollected rank points: " + local_stat_rankgot + "\nCollected upgrade points: " + local_stat_upgradegot + "\n______________________________";
-				local_stat_totalgametime = UnityEngine.Time.time / 60 / 60;
+				local_stat_totalgametime = UnityEngine.Time.time / 60;
 				StatTimer = 0;
 				Active_Jet = GetAmount("jet");
 				Active_Bomber = GetAmount("bomber");
@@ -659,8 +659,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 		public virtual void MissionType_1_Setup ()
 		{
 			PowerPlantConditionsEnabled = true;
-			MaximumEnemyAmountOnLevel = (int)UnityEngine.Mathf.Round(5 + Difficulty * 1.5f * VrMultiplier);
-			MaximumBomberAmountOnLevel = (int)UnityEngine.Mathf.Round(14 + Difficulty * 2 * VrMultiplier);
+			MaximumEnemyAmountOnLevel = (int)UnityEngine.Mathf.Round((5 + Difficulty * 1.5f) * VrMultiplier);
+			MaximumBomberAmountOnLevel = (int)UnityEngine.Mathf.Round((14 + Difficulty * 2) * VrMultiplier);
 			InitialAmountOfPowerPlant = 3;
 			CloningIntervall = 10000 - Difficulty * 2000;
 			MissionController.MissionObjective = "| MISSION OBJECTIVE |\n1, Search and eliminate all bomber in the sector.\n2, Protect and repair the powerplants.";
@@ -948,7 +948,7 @@ public class MissionController : UnityEngine.MonoBehaviour
 			for (int i = 0; i < amount; i += 1)
 			{
 				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(200,600), UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Jet_Root[UnityEngine.Random.Range(0,Jet_Root.Length-1)], cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Jet_Root[UnityEngine.Random.Range(0,Jet_Root.Length)], cloneLook, UnityEngine.Quaternion.identity);
 				TotalEnemy++;
 				CloneItem.SetActive(true);
 			}
@@ -973,7 +973,7 @@ public class MissionController : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(200,600), UnityEngine.Random.Range(xyRange,-xyRange));
 				TotalEnemy++;
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Bomber_Root[UnityEngine.Random.Range(0,Bomber_Root.Length-1)], cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Bomber_Root[UnityEngine.Random.Range(0,Bomber_Root.Length)], cloneLook, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}
@@ -984,7 +984,7 @@ public class MissionController : UnityEngine.MonoBehaviour
 			for (int i = 0; i < amount; i += 1)
 			{
 				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(y,y + 300), UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(PowerPlant_Root[UnityEngine.Random.Range(0,PowerPlant_Root.Length-1)], cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(PowerPlant_Root[UnityEngine.Random.Range(0,PowerPlant_Root.Length)], cloneLook, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}

@@ -225,10 +225,7 @@ public class Player : MonoBehaviour
 			periodicTimer++;
 			if (periodicTimer > 800)
 			{
-				if (periodicTimer < 750)
-				{
-					MissionController.PowerPlant_Repair = false;
-				}
+				MissionController.PowerPlant_Repair = false;
 				collosionAvodience = 0;
 				periodicTimer = 0;
 				shipDistanceFromCenter = Vector3.Distance(transform.position, new Vector3(0, 0, 0));
@@ -511,7 +508,7 @@ public class Player : MonoBehaviour
 			}
 			ReloadIntervall = 0;
 			//refill
-			if (MissionController.tech_gen == 1)
+			if (MissionController.tech_gen > 0)
 			{
 				if (CannonAmount < MissionController.gun_storage)
 				{
@@ -792,7 +789,6 @@ public class Player : MonoBehaviour
 			F_Ammo = CannonAmount;
 			F_R = RocketAmount;
 			F_E = laserCharge;
-			health_precent = PrecentCalc;
 			//GUI
 			text2 = MissionController.Active_Jet + "\n" +
 				MissionController.Active_Bomber + "\n" +
@@ -801,6 +797,7 @@ public class Player : MonoBehaviour
 				"\n\n\n" + this.fps.ToString("F1");
 // =========== GUI COL 2 ========================//
 			PrecentCalc = (F_health / MissionController.PlayerMaxHealth);
+			health_precent = PrecentCalc;
 			PrecentCalc_ammo = F_Ammo / MissionController.gun_storage;
 			PrecentCalc_r = F_R / MissionController.rocket_storage;
 			PrecentCalc_e = F_E / MissionController.electric_storage;

@@ -55,9 +55,9 @@ public class Rocket : MonoBehaviour
 			playerDistance = Vector3.Distance(Player_object.transform.position, transform.position);
 			if (!(playerDistance >= 3500))
 			{
-				indicator_enabled = true;
 				if (Indicator != null)
 				{
+					indicator_enabled = true;
 					Indicator.SetActive(true);
 				}
 			}
@@ -88,7 +88,7 @@ public class Rocket : MonoBehaviour
 			}
 			else
 			{
-				SeppedTR = rocket_speed;
+				SeppedTR = rocket_speed + MissionController.Difficulty * 0.5f;
 			}
 			var rotation = Quaternion.LookRotation(MissleTarget.transform.position - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * SeppedTR * 3);
@@ -123,6 +123,7 @@ public class Rocket : MonoBehaviour
 			{
 				Expolsion();
 			}
+			return;
 		}
 		if (@object.gameObject.tag == "secure")
 		{
@@ -156,8 +157,8 @@ public class Rocket : MonoBehaviour
 		if (@object.gameObject.tag == "ship")
 		{
 			Damage = (int) UnityEngine.Random.Range(MissionController.MissileMaxDamage * 0.3f, MissionController.MissileMaxDamage);
-			@object.gameObject.GetComponent<heavyship>().health -= Damage * DamageMultipiler;
 			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<heavyship>().health + " - " + Damage.ToString("F0") + " |";
+			@object.gameObject.GetComponent<heavyship>().health -= Damage * DamageMultipiler;
 			Expolsion();
 		}
 	}

@@ -172,6 +172,7 @@ public class bomber : MonoBehaviour
 			MissionController.TotalEnemy--;
 			MissionController.Active_Bomber--;
 			Expolsion();
+			enabled = false;
 		}
 	}
 

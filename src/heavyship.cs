@@ -93,7 +93,7 @@ public class heavyship : MonoBehaviour
                     drone.SetActive(true);
                     Physics.IgnoreCollision(drone.GetComponent<Collider>(), GetComponent<Collider>());
                 }
-                if (MissionController.Active_Bomber < MissionController.MaximumBomberAmountOnLevel)
+                if (CloneTypes.Length > 1 && MissionController.Active_Bomber < MissionController.MaximumBomberAmountOnLevel)
                 {
                     GameObject drone;
                     drone = Instantiate(CloneTypes[1], ClonePosition.transform.position, ClonePosition.transform.rotation) as GameObject;

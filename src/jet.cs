@@ -55,6 +55,7 @@ public class jet : MonoBehaviour
             MissionController.TotalEnemy--;
             MissionController.Active_Jet--;
             Expolsion();
+            enabled = false;
         }
     }
 

@@ -75,7 +75,7 @@ public class CombatTests
         Assert.Contains("| POWER PLAN REPARIR [", output);
         Assert.Contains("INCOMING MISSILE CAUSED DAMAGE", output);
         string screen = Play.Screen(output);
-        Assert.Equal(Play.Count(screen, "Bomber1(Clone)"), Play.Count(screen, "Indicator_red"));
+        Assert.Equal(Play.Kind(screen, "Bomber"), Play.Count(screen, "Indicator_red"));
         Assert.Equal(1, Play.Count(screen, "Drop(Clone)"));
         Assert.Equal(0.055, Play.Pref(home, "rank"), 3);
         Assert.Equal(5.24, Play.Pref(home, "upgradepoints"), 3);
@@ -116,7 +116,7 @@ public class CombatTests
     {
         string home = Play.SavedHome(("drone", 2));
         string output = Run(home, 700, Each(600, 700, "move:Player:0,250,-600"), Each(470, 619, "move:FlyCarrier(Clone):400,250,-600"),
-            Each(620, 700, "move:FlyCarrier(Clone):0,250,-200"), Each(620, 700, "screen", 5));
+            Each(620, 700, "move:FlyCarrier(Clone):0,250,-200"), Each(620, 700, "screen"));
         Assert.Contains("HUD_Info: | SMARTBOMB DAMAGE ", output);
         Assert.Matches(@"HUD_Info: \| \d+ - \d+ \|", output);
         Assert.Contains(Enumerable.Range(0, 17).Select(i => Health(Play.Screen(output, 620 + 5 * i))), h => h < 3200);
@@ -136,17 +136,17 @@ public class CombatTests
 
     // Job 26: the eleven drop kinds by seed; the missile kind writes the info line, which the countdown overwrites, so it drops later.
     [Theory]
-    [InlineData(18, 130, "HEALTH LEVEL RECOVERED")]
-    [InlineData(14, 130, "CANNON BULLET ADDED")]
-    [InlineData(2, 560, "MISSILE ADDED")]
-    [InlineData(7, 130, "LASER CHARGE ADDED")]
-    [InlineData(4, 130, "DISTANCE RADAR ACTIVATED FOR")]
-    [InlineData(1, 130, "UPGRADE POINTS ADDED")]
-    [InlineData(31, 130, "2X DAMAGE BOOSTER ACTIVE")]
-    [InlineData(16, 130, "4X DAMAGE BOOSTER ACTIVE")]
-    [InlineData(29, 130, "|IMPERIUS CANNON ACTIVE |")]
-    [InlineData(19, 130, "POWER PLANTS ARE REPAIRED")]
-    [InlineData(22, 130, "CANNON OVERCHARGE ACTIVE")]
+    [InlineData(2, 130, "HEALTH LEVEL RECOVERED")]
+    [InlineData(5, 130, "CANNON BULLET ADDED")]
+    [InlineData(23, 560, "MISSILE ADDED")]
+    [InlineData(13, 130, "LASER CHARGE ADDED")]
+    [InlineData(3, 130, "DISTANCE RADAR ACTIVATED FOR")]
+    [InlineData(6, 130, "UPGRADE POINTS ADDED")]
+    [InlineData(12, 130, "2X DAMAGE BOOSTER ACTIVE")]
+    [InlineData(1, 130, "4X DAMAGE BOOSTER ACTIVE")]
+    [InlineData(4, 130, "|IMPERIUS CANNON ACTIVE |")]
+    [InlineData(7, 130, "POWER PLANTS ARE REPAIRED")]
+    [InlineData(27, 130, "CANNON OVERCHARGE ACTIVE")]
     public void DropKinds(int seed, int from, string message)
     {
         string output = Run(seed, Play.SavedHome(("tech_tat", 1)), from + 240, JetBeforePlayer(from), Each(from + 70, from + 240, "screen", 5));
@@ -188,17 +188,34 @@ public class CombatTests
         Assert.Equal(damage != null, output.Contains($"| PXS-3 GIANT LASER BEAM ACTIVATED |\\n| {damage} / "));
     }
 
-    // Job 28: carrier missiles at difficulty 4 turn a plant's beam red, then critical, then destroyed: message, count 3 to 2.
+    // Job 25 rule: carrier missiles at the player that hit a plant in their way explode and leave it whole.
     [Fact]
-    public void PowerPlantTurnsRedAndIsDestroyed()
+    public void CarrierMissilesSpareAPlantInTheirWay()
     {
         string output = Run(Play.SavedHome(("difficulty", 3)), 1220, Each(2, 1180, "move:FlyCarrier(Clone):1200,250,-600"),
             Each(2, 1180, "move:PowerPlant1(Clone):900,250,-600"), Each(600, 1220, "move:Player:0,250,-600"), Each(620, 1220, "screen", 10));
-        Assert.Equal("3", Hud(Play.Screen(output, 620), "HUD_Counts")[3]);
+        Assert.Contains("object Explosion(Clone)", output);
+        Assert.DoesNotContain("object LightBeamRed", output);
+        Assert.DoesNotContain("POWERPLANT DAMAGE", output);
+        Assert.Equal("3", Hud(Play.Screen(output), "HUD_Counts")[3]);
+    }
+
+    // Jobs 28 and 16: bomber missiles at difficulty 4 turn a plant's beam red, then critical, then destroyed: message and
+    // count; with the last plant lost the game is over, with its message and indicator.
+    [Fact]
+    public void BombersDestroyEveryPlantAndTheGameIsOver()
+    {
+        string output = Run(Play.SavedHome(("difficulty", 3)), 5140, Each(2, 5140, "move:PowerPlant1(Clone):3000,250,3000"),
+            Each(2, 5140, "move:Bomber1(Clone):3000,250,2700"), Each(2, 5140, "move:PowerPlant2(Clone):-3000,250,3000"),
+            Each(2, 5140, "move:Bomber2(Clone):-3000,250,2700"), Each(500, 5000, "screen", 250));
+        Assert.Equal("3", Hud(Play.Screen(output, 500), "HUD_Counts")[3]);
         Assert.Contains("object LightBeamRed", output);
         Assert.Contains("HUD_Info: | POWERPLANT DAMAGE IS CRITICAL |", output);
         Assert.Contains("HUD_Info: | A POWERPLANT IS DESTROYED |", output);
-        Assert.Equal("2", Hud(Play.Screen(output), "HUD_Counts")[3]);
+        string screen = Play.Screen(output);
+        Assert.Equal("0", Hud(screen, "HUD_Counts")[3]);
+        Assert.Equal(new[] { "", "You lost all power plants in the sector." }, Hud(screen, "HUD_Objective"));
+        Assert.Contains("object GameOverIndicator", screen);
     }
 
     // Job 28: plant range 800 + 240 a tech level, health 22000 or 42000 at tech 3: only a player in range sees the hit plant's repair.

@@ -78,7 +78,7 @@ public class LevelTests
     public void StyleEightCountsEveryPowerPlant()
     {
         string s = Play.Screen(Play.Run(Play.SavedHome(("levelstyle", 8)), "oblivion", "520"));
-        Assert.Equal(Play.Count(s, "PowerPlant1(Clone)") + Play.Count(s, "PowerPlant2(Clone)"), int.Parse(Text(s, "HUD_Counts").Split("\\n")[3]));
+        Assert.Equal(Play.Kind(s, "PowerPlant"), int.Parse(Text(s, "HUD_Counts").Split("\\n")[3]));
     }
 
     // Job 14: a clone a frame while "Loading" shows, then loading ends and the scene save is written; the components 10000
@@ -106,7 +106,7 @@ public class LevelTests
     }
 
     // Job 15: the menu's save sets the drone's stores, fleet and habitat tech (two more drones), and the
-    // counts of a VR-off hard mission with its objective.
+    // counts of a VR-off hard mission with its objective; jets, bombers and plants come from each of their templates.
     [Fact]
     public void MissionSetupFromTheSave()
     {
@@ -114,7 +114,8 @@ public class LevelTests
             ("electric_storage", 80f), ("VRMode", 0), ("difficulty", 3), ("tech_hab", 2), ("tech_fle", 3));
         string s = Play.Screen(Play.Run(home, "oblivion", "152", "150:key:Escape"));
         Assert.Equal("5000\\n150\\n70\\n80\\n", Text(s, "HUD_Stores"));
-        Assert.Equal("11 22 4 3", string.Join(" ", new[] { "Jet1(Clone)", "Bomber1(Clone)", "FlyCarrier(Clone)", "PowerPlant1(Clone)" }.Select(n => Play.Count(s, n))));
+        Assert.Equal("11 22 4 3", string.Join(" ", new[] { "Jet", "Bomber", "FlyCarrier", "PowerPlant" }.Select(k => Play.Kind(s, k))));
+        Assert.All(new[] { "Jet2(Clone)", "Bomber2(Clone)", "PowerPlant2(Clone)" }, n => Assert.NotEqual(0, Play.Count(s, n)));
         Assert.True(Shows(s, "HelperDrone1") && Shows(s, "HelperDrone2"));
         Assert.Contains("Avaiable Drones: 5 /", Text(s, "HUD_Info"));
         Assert.Contains("Search and eliminate all bomber", Text(s, "HUD_Objective"));
@@ -123,7 +124,7 @@ public class LevelTests
     // Job 15 rule: per style and difficulty (with the VR and quality factor): jets, bombers, carriers, drone bases,
     // harvesters, ultimates and power plants, and the objective.
     [Theory]
-    [InlineData(1, 0, 1, 0, "6 16 0 0 0 0 3", "eliminate all bomber")]
+    [InlineData(1, 0, 1, 0, "5 12 0 0 0 0 3", "eliminate all bomber")]
     [InlineData(2, 2, 0, 0, "10 16 3 2 0 0 3", "eliminate all bomber")]
     [InlineData(3, 3, 1, 1, "7 11 4 4 3 0 3", "eliminate all bomber")]
     [InlineData(4, 1, 0, 1, "6 13 0 3 3 0 3", "eliminate all bomber")]
@@ -136,8 +137,8 @@ public class LevelTests
     {
         string home = Play.SavedHome(("levelstyle", style), ("difficulty", difficulty), ("VRMode", vr), ("GraphicQualitySetting", quality));
         string output = Play.Run(home, "oblivion", Components[style].ToString(), "1:screen");
-        string[] kinds = { "Jet1", "Bomber1", "FlyCarrier", "FlyDroneBase", "FlyHarvester", "Ultimate", "PowerPlant1" };
-        Assert.Equal(counts, string.Join(" ", kinds.Select(k => Play.Count(Play.Screen(output, 1), k + "(Clone)"))));
+        string[] kinds = { "Jet", "Bomber", "FlyCarrier", "FlyDroneBase", "FlyHarvester", "Ultimate", "PowerPlant" };
+        Assert.Equal(counts, string.Join(" ", kinds.Select(k => Play.Kind(Play.Screen(output, 1), k))));
         Assert.Contains(objective, Text(Play.Screen(output), "HUD_Objective"));
     }
 
@@ -151,11 +152,11 @@ public class LevelTests
         string output = Play.Run(home, "oblivion", "3160", "200:screen", $"700:move:Player:{m}", $"1250:move:Player:{m}",
             $"1800:move:Player:{m}", $"2350:move:Player:{m}", "2352:screen");
         string s = Play.Screen(output, 200);
-        Assert.StartsWith(string.Join("\\n", new[] { "Jet1", "Bomber1", "FlyCarrier", "PowerPlant1" }.Select(k => Play.Count(s, k + "(Clone)"))), Text(s, "HUD_Counts"));
+        Assert.StartsWith(string.Join("\\n", new[] { "Jet", "Bomber", "FlyCarrier", "PowerPlant" }.Select(k => Play.Kind(s, k))), Text(s, "HUD_Counts"));
         s = Play.Screen(output, 2352);
         Assert.Equal("\\nYou lost all of your avaiable drones.", Text(s, "HUD_Objective"));
         Assert.True(Shows(s, "GameStateIndicator_GameOver"));
-        Assert.Contains("[frame 3151] scene loaded: menu", output);
+        Assert.Contains("[frame 3105] scene loaded: menu", output);
         Assert.Equal(0, Play.Pref(home, "rank"));
         Assert.True(Play.Pref(home, "stat_lastgametime") > 0);
     }
@@ -229,22 +230,35 @@ public class LevelTests
         Assert.Matches(@"^3200\\n9\d\\n54\\n39\\n$", Text(s, "HUD_Stores"));
     }
 
-    // Job 19: after a crash the drone shows its damage texture below 1200 health and regains health_regen 200 frames
-    // later; the HUD lists stores, counts and FPS; fleet tech 1 brings one helper; launch sounds and speech play.
+    // Job 19 rule: generator tech 2 reloads, as tech 1 does, a missile and a laser charge every 200 frames, away from
+    // the base and the plants.
+    [Fact]
+    public void GeneratorTechTwoReloadsMissilesAndLaser()
+    {
+        string home = Play.SavedHome(("levelstyle", 2), ("difficulty", 0), ("drone", 2), ("tech_gen", 2));
+        float[] ship = Play.Pos(Play.Screen(Play.Run(home, "oblivion", "830")), "FlyCarrier(Clone)");
+        var away = Enumerable.Range(861, 290).Select(f => $"{f}:move:Player:-6000,1000,-6000");
+        string output = Play.Run(home, new[] { "oblivion", "1150", Inv($"831:move:Player:{ship[0]},{ship[1]},{ship[2] - 400}"), "860:screen" }.Concat(away).ToArray());
+        Assert.EndsWith("\\n54\\n39\\n", Text(Play.Screen(output, 860), "HUD_Stores"));
+        Assert.EndsWith("\\n56\\n41\\n", Text(Play.Screen(output), "HUD_Stores"));
+    }
+
+    // Job 19: after a crash the drone shows its damage texture below 1200 health and regains health_regen within 200
+    // frames; the HUD lists stores, counts and FPS; fleet tech 1 brings one helper; launch sounds and speech play.
     [Fact]
     public void HealthRegenerationAndHud()
     {
         string home = Play.SavedHome(("health", 2000f), ("health_regen", 400f), ("tech_fle", 1));
         string m = At(CrashSite(home));
-        string output = Play.Run(home, "oblivion", "930", "650:screen", $"700:move:Player:{m}", "702:screen", "890:screen");
+        string output = Play.Run(home, "oblivion", "930", "650:screen", $"740:move:Player:{m}", "742:screen", "850:screen");
         string s = Play.Screen(output, 650);
         Assert.Equal("2000\\n100\\n60\\n60\\n", Text(s, "HUD_Stores"));
         Assert.EndsWith("\\n\\n\\n60.0", Text(s, "HUD_Counts"));
         Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Normale", s);
         Assert.True(Shows(s, "HelperDrone1") && !Shows(s, "HelperDrone2"));
         Assert.True(new[] { "Music01", "speeches[0]", "Sounds_EngineStart" }.All(n => s.Contains($"sound {n} x1")));
-        Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Damage", Play.Screen(output, 702));
-        int hit = int.Parse(Text(Play.Screen(output, 890), "HUD_Stores").Split('\\')[0]);
+        Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Damage", Play.Screen(output, 742));
+        int hit = int.Parse(Text(Play.Screen(output, 850), "HUD_Stores").Split('\\')[0]);
         Assert.InRange(hit, 800, 1199);
         Assert.StartsWith($"{hit + 400}\\n", Text(Play.Screen(output), "HUD_Stores"));
         Assert.Contains("material PlayerDroneMaterial: texture PlayerDrone_Normale", Play.Screen(output));

@@ -86,6 +86,10 @@ static class Play
         return !m.Success ? 0 : m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 1;
     }
 
+    // Clones of a kind: jets, bombers and power plants come from two templates each (Jet1, Jet2).
+    public static int Kind(string screen, string kind) =>
+        Count(screen, kind + "(Clone)") + Count(screen, kind + "1(Clone)") + Count(screen, kind + "2(Clone)");
+
     public static string[] Lines(string screen, string start) =>
         screen.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.StartsWith(start)).ToArray();
 }
