@@ -135,7 +135,7 @@ public class NormalInput : MonoBehaviour
 			Velocity_x = Mathf.Clamp((DeltaTouchPosition.x - CurrentTouchPosition.x) / Width * 2f, -1f, 1f);
 			Velocity_y = Mathf.Clamp((DeltaTouchPosition.y - CurrentTouchPosition.y) / Width * 2f, -1f, 1f);
 		}
-		if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
+		if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled))
 		{
 			Touch_0_GUIEnbaled = false;
 			Velocity_x = 0f;
@@ -160,7 +160,7 @@ public class NormalInput : MonoBehaviour
 		{
 			Touch_1_GUIEnbaled = false;
 		}
-		if (Input.GetTouch(1).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Canceled)
+		if (Input.touchCount > 1 && (Input.GetTouch(1).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Canceled))
 		{
 			Touch_1_GUIEnbaled = false;
 			Velocity_x1 = 0f;
@@ -194,7 +194,7 @@ public class NormalInput : MonoBehaviour
 			Velocity_x = Mathf.Clamp((DeltaTouchPosition.x - CurrentTouchPosition.x) / Width * 2f, -1f, 1f);
 			Velocity_y = Mathf.Clamp((DeltaTouchPosition.y - CurrentTouchPosition.y) / Width * 2f, -1f, 1f);
 		}
-		if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
+		if (Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled))
 		{
 			Touch_0_GUIEnbaled = false;
 			Velocity_x = 0f;
@@ -219,13 +219,13 @@ public class NormalInput : MonoBehaviour
 		{
 			Touch_1_GUIEnbaled = false;
 		}
-		if (Input.GetTouch(1).phase == TouchPhase.Ended)
+		if (Input.touchCount > 1 && Input.GetTouch(1).phase == TouchPhase.Ended)
 		{
 			Touch_1_GUIEnbaled = false;
 			Velocity_x1 = 0f;
 			Velocity_y1 = 0f;
 		}
-		if (Input.GetTouch(0).phase == TouchPhase.Ended)
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
 		{
 			DeltaTouchPosition.x = DeltaTouchPosition1.x;
 			DeltaTouchPosition.y = DeltaTouchPosition1.y;

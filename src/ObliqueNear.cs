@@ -26,6 +26,7 @@ public class ObliqueNear : UnityEngine.MonoBehaviour
 
 	public virtual void OnPreCull()
 	{
+		GetComponent<UnityEngine.Camera>().ResetProjectionMatrix();
 		UnityEngine.Matrix4x4 projectionMatrix = GetComponent<UnityEngine.Camera>().projectionMatrix;
 		UnityEngine.Matrix4x4 worldToCameraMatrix = GetComponent<UnityEngine.Camera>().worldToCameraMatrix;
 		UnityEngine.Vector3 rhs = worldToCameraMatrix.MultiplyPoint(plane.position);

@@ -41,7 +41,7 @@ public class RollABall : UnityEngine.MonoBehaviour
 		vector = new UnityEngine.Vector3(vector.z, 0f, -vector.x);
 		// Degrees equal distance divided by circumference times 360, so moving 1 unit along z with
 		// circ 3.14 rotates about 115 degrees.
-		transform.Rotate(vector / circ * 360f);
+		transform.Rotate(vector / circ * 360f, UnityEngine.Space.World);
 		previousPosition = transform.position;
 	}
 

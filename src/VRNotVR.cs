@@ -42,9 +42,6 @@ public class VRNotVR :  MonoBehaviour
 	
 	public virtual void Start()
 	{
-		// Only the flag changes here; with no SetVR call, the cameras stay as Awake set them until
-		// F2 is pressed.
-		VREnabled = true;
 	}
 	
 	public virtual void Update()

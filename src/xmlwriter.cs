@@ -40,7 +40,7 @@ public class xmlwriter : MonoBehaviour
                 // Drops the last 7 characters, the length of (Clone), so Rock(Clone) becomes Rock.
                 // This assumes the suffix ends the name.
                 string realname = aux_str.Substring(0,aux_str.Length - 7);
-                sr.Write(realname+","+all[i].transform.position.x+","+all[i].transform.position.y+","+all[i].transform.position.z+","+all[i].transform.eulerAngles.x+","+all[i].transform.eulerAngles.y+","+all[i].transform.eulerAngles.z+"\n");
+                sr.Write(System.FormattableString.Invariant($"{realname},{all[i].transform.position.x},{all[i].transform.position.y},{all[i].transform.position.z},{all[i].transform.eulerAngles.x},{all[i].transform.eulerAngles.y},{all[i].transform.eulerAngles.z}\n"));
             }
         }
         print("Clonenes item:"+CloneCound+" Write To:"+Application.dataPath+"/save_"+EnviromentSetup.EnviromentPresent+".xml");

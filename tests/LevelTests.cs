@@ -276,15 +276,17 @@ public class LevelTests
         Assert.Empty(Play.Lines(Play.Screen(output), "texture"));
     }
 
-    // Job 21: the save picks the cameras; without VR the stick turns the input objects and the player with them; in VR
-    // the head's roll turns the rig; F2 switches to the normal camera, which follows the player.
+    // Job 21: the save picks the cameras; without VR the stick turns the input objects and the player with them, and F2
+    // leaves the normal camera; in VR the head's roll turns the rig; F2 switches to the normal camera, which follows the player.
     [Fact]
     public void CameraRig()
     {
-        string s = Play.Screen(Play.Run(Play.SavedHome(("VRMode", 0)), "oblivion", "250", "130:touch:0:began:640,360",
-            "131:touch:0:moved:768,360", "140:touch:0:ended:768,360"));
+        string nonVr = Play.Run(Play.SavedHome(("VRMode", 0)), "oblivion", "252", "130:touch:0:began:640,360",
+            "131:touch:0:moved:768,360", "140:touch:0:ended:768,360", "250:screen", "251:key:F2");
+        string s = Play.Screen(nonVr, 250);
         Assert.True(Shows(s, "camnonvr") && !Shows(s, "camvr1"));
         Assert.True(Turn(s) > 2);
+        Assert.False(Shows(Play.Screen(nonVr), "camnonvr"));
         string output = Play.Run(Play.SavedHome(), "oblivion", "640", "10:turn:Head:0,0,350", "199:screen", "200:key:F2", "201:screen");
         s = Play.Screen(output, 199);
         Assert.True(Shows(s, "camvr1") && Shows(s, "camvr2") && !Shows(s, "camnonvr"));

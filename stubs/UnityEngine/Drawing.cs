@@ -71,6 +71,8 @@ namespace UnityEngine
             set => projection = value;
         }
 
+        public void ResetProjectionMatrix() => projection = null;
+
         // Camera space looks down -Z.
         public Matrix4x4 worldToCameraMatrix
         {

@@ -10,6 +10,8 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+    public enum Space { World, Self }
+
     public class Object
     {
         internal bool destroyed;
@@ -268,6 +270,8 @@ namespace UnityEngine
         }
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
+        public void Rotate(Vector3 eulers, Space relativeTo) =>
+            rotation = relativeTo == Space.World ? Quaternion.Euler(eulers) * rotation : rotation * Quaternion.Euler(eulers);
         public void Translate(Vector3 translation) => position = position + rotation * translation;
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 
