@@ -345,7 +345,7 @@ public class menu : MonoBehaviour {
 			}
 
 			if (Input.GetKeyDown(KeyCode.F6)) {
-				upgradepoints = 100;
+				upgradepoints = 200;
 				PlayerPrefs.SetFloat("upgradepoints",200);				
 				print("Upgrade Points Added +200");
 			}				
@@ -614,7 +614,6 @@ public class menu : MonoBehaviour {
                             SaveDatabase();
 
                             if (InternetConnection) StartGameRegistration();
-                            SetPlayerParamsForStart();                              
                             Application.LoadLevel("oblivion");
                         }
                     
@@ -1880,7 +1879,8 @@ public IEnumerator LoadUserDB() {
 			print("Cloud_global_upgradepoints="+Cloud_global_upgradepoints);
 			print("Cloud_rank="+Cloud_rank);
 						
-			if ((Cloud_rank > rank) && (Cloud_global_upgradepoints > upgradepoints)) {				
+			Calculate_global_Upgradepoints();
+			if ((Cloud_rank > rank) && (Cloud_global_upgradepoints > global_upgradepoints)) {				
 				
 				//RESET
 				
@@ -1906,6 +1906,7 @@ public IEnumerator LoadUserDB() {
 			
 				stat_totalgametime = int.Parse(strArr[5]);
 				PlayerPrefs.SetFloat("stat_totalgametime",stat_totalgametime);
+				LoadDatabase();
 		
 				SWMessage= "Your game state is recovered from the game cloud. \n\nYou have now " + upgradepoints + " upgrade point and your rank level is set to "+ rank+".\n You have to upgrade your drones and weapons again.";			
 			

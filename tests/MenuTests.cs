@@ -95,6 +95,7 @@ public class MenuTests
     {
         using var server = new Server();
         string home = Play.SavedHome(("rank", 10f));
+        float started = Play.Pref(home, "stat_totalgamestart");
         string output = Play.RunWith(home, server.Url, "menu", "610", StartGame, "560:" + LevelRight, "563:" + LevelRight, "566:" + LevelLeft,
             "570:" + Difficulty, "575:" + VR, "580:" + Help, "590:" + DroneSelect, "595:click:970,381", "600:screen", "605:click:309,381", "610:" + Go);
         Assert.Contains("open URL: http://games-host.example/wordpress/?page_id=258", output);
@@ -102,6 +103,7 @@ public class MenuTests
         Assert.Contains("texture [805,216,331,331] StartGame_GuiObjects[18]", Play.Screen(output, 600));
         Assert.Contains("[frame 610] scene loaded: oblivion", output);
         Expect(home, "levelstyle=2 difficulty=2 VRMode=0 droneID=0 drone=0 health=3200");
+        Assert.Equal(started + 1, Play.Pref(home, "stat_totalgamestart"));
         Assert.EndsWith("|0|2|2|10.0|0.0", OneFile(Path.Combine(server.Data, "android", "drone17_pro", "stat")));
     }
 
@@ -148,7 +150,7 @@ public class MenuTests
     }
 
     // Job 9: cloud sync saves a game where the cloud has none; a fresh save restores a richer cloud copy and leaves it as
-    // it was; a richer local game is saved over it.
+    // it was; a richer local game, or one whose points are spent on upgrades, is saved over it.
     [Fact]
     public void CloudSyncSavesAndRestores()
     {
@@ -164,6 +166,10 @@ public class MenuTests
         Assert.Equal("120,40,10,7,3,55", File.ReadAllText(cloud));
         Assert.Contains("saved to the game cloud", Play.Screen(Play.RunWith(rich, server.Url, sync)));
         Assert.StartsWith("40,50,", File.ReadAllText(cloud));
+        string spent = Play.SavedHome(("rank", 30f), ("tech_gen", 4));
+        File.WriteAllText(cloud, "20,40,10,7,3,55");
+        Assert.Contains("saved to the game cloud", Play.Screen(Play.RunWith(spent, server.Url, sync)));
+        Assert.Equal(4, Play.Pref(spent, "tech_gen"));
     }
 
     // Job 10: later starts unlock drone 1 above rank 30 and drone 2 above rank 65.
