@@ -162,8 +162,8 @@ public IEnumerator Download () {
   string postURL = PHP_File_Link + "?" + "&s1="+WWW.EscapeURL(s1)+"&s2="+WWW.EscapeURL(s2);
 
   WWW hs_post = new WWW(postURL);
-  yield return postURL;
-  new WaitForSeconds(50);
+  yield return hs_post;
+  yield return new WaitForSeconds(50);
 }
 
 

@@ -204,7 +204,7 @@ public class menu : MonoBehaviour {
 		string postURL = PHP_File_Link + "?&s1=" + WWW.EscapeURL(s1)+"&s2="+WWW.EscapeURL(s2);
 
 		WWW www = new WWW(postURL);
-		yield return postURL;
+		yield return www;
 	} 	
 	
 	public IEnumerator PostGameStat(string s1,string s2) {
@@ -215,7 +215,7 @@ public class menu : MonoBehaviour {
 						
 		string postURL = PHP_File_Link + "?&s1=" + WWW.EscapeURL(s1)+"&s2="+WWW.EscapeURL(s2);
 		WWW www = new WWW(postURL);			
-		yield return postURL;
+		yield return www;
 	} 	
 	
 	public void Start() {
@@ -1831,7 +1831,7 @@ public class menu : MonoBehaviour {
 		string postURL = PHP_File_Link + "?&s1=" + WWW.EscapeURL(s1)+"&s2="+WWW.EscapeURL(s2);
 
 		WWW www = new WWW(postURL);
-		yield return postURL;
+		yield return www;
     } 
   
 
