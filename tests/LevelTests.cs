@@ -276,8 +276,9 @@ public class LevelTests
         Assert.Empty(Play.Lines(Play.Screen(output), "texture"));
     }
 
-    // Job 21: the save picks the cameras; without VR the stick turns the input objects and the player with them, and F2
-    // leaves the normal camera; in VR the head's roll turns the rig; F2 switches to the normal camera, which follows the player.
+    // Job 21: the save picks the cameras; without VR the stick turns the input objects and the player with them, and
+    // F2 leaves the normal camera; in VR the head's roll turns the rig; F2 switches to the normal camera, which follows
+    // the player.
     [Fact]
     public void CameraRig()
     {
