@@ -93,19 +93,11 @@ public class DroneStats : MonoBehaviour
 	[System.NonSerialized]
 	public static int blaster_tech_1;
 
-	public DroneStats()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
 
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

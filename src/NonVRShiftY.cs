@@ -90,8 +90,4 @@ public class NonVRShiftY : UnityEngine.MonoBehaviour
 				ForceToCalculate = 0;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -38,8 +38,4 @@ public class ObliqueNear : UnityEngine.MonoBehaviour
 		vector2.w = 0f - UnityEngine.Vector3.Dot(vector, rhs);
 		GetComponent<UnityEngine.Camera>().projectionMatrix = CalculateObliqueMatrix(projectionMatrix, vector2);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class RandomRotation : MonoBehaviour
 {
-	public RandomRotation()
-	{
-	}
-
 	public virtual void Start()
 	{
 		var yRotation = UnityEngine.Random.Range(0, 360);
@@ -14,9 +10,5 @@ public class RandomRotation : MonoBehaviour
 		oldEulerAngles = transform.eulerAngles;
 		oldEulerAngles.y = yRotation;
 		transform.eulerAngles = oldEulerAngles;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

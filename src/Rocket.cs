@@ -31,10 +31,6 @@ public class Rocket : MonoBehaviour
 
 	public float SeppedTR;
 
-	public Rocket()
-	{
-	}
-
 	public virtual void Start()
 	{
 		SeppedTR = rocket_speed + MissionController.Difficulty * 0.5f;
@@ -173,9 +169,5 @@ public class Rocket : MonoBehaviour
 		}
 		MissionController.Warning = false;
 		Destroy(gameObject);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -44,8 +44,4 @@ public class RollABall : UnityEngine.MonoBehaviour
 		transform.Rotate(vector / circ * 360f, UnityEngine.Space.World);
 		previousPosition = transform.position;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -40,8 +40,4 @@ public class SmoothFollow2D : UnityEngine.MonoBehaviour
 		position.y = newY;
 		thisTransform.position = position;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

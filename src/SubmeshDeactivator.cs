@@ -9,10 +9,6 @@ public class SubmeshDeactivator : MonoBehaviour
 
 	public bool enabled;
 
-	public SubmeshDeactivator()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
@@ -25,9 +21,5 @@ public class SubmeshDeactivator : MonoBehaviour
 			timer = 0;
 			gameObject.renderer.enabled = Root.gameObject.renderer.active;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

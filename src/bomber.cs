@@ -53,10 +53,6 @@ public class bomber : MonoBehaviour
 
 	public GameObject EXplosion_Root;
 
-	public bomber()
-	{
-	}
-
 	public virtual void Start()
 	{
 		Timeer = UnityEngine.Random.Range(1, 20);
@@ -290,9 +286,5 @@ public class bomber : MonoBehaviour
 		MissionController.local_stat_rankgot = MissionController.local_stat_rankgot + (0.015f + 0.01f * MissionController.Difficulty);
 		MissionController.local_stat_upgradegot = MissionController.local_stat_upgradegot + (0.06f * MissionController.Difficulty);
 		MissionController.local_stat_totalkill = MissionController.local_stat_totalkill + 1;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

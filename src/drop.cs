@@ -27,10 +27,6 @@ public class drop : MonoBehaviour
 
 	public int updatetimer;
 
-	public drop()
-	{
-	}
-
 	public virtual void Start()
 	{
 		updatetimer = 200;
@@ -227,9 +223,5 @@ public class drop : MonoBehaviour
 				Destroy(gameObject);
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
