@@ -186,20 +186,20 @@ public class BIGTAT :  MonoBehaviour
 		if (enemy.gameObject.tag == "jet")
 		{
 			// The message shows the target's health before this shot is subtracted.
-			MissionController.MissionObjective = "| PXS-3 GIANT LASER BEAM ACTIVATED |\n| -" + LaserDamage + " / " + ((jet)enemy.gameObject.GetComponent(typeof(jet))).health + " |";
+			MissionController.MissionObjective = "| PXS-3 GIANT LASER BEAM ACTIVATED |\n| -" + LaserDamage + " / " + enemy.GetComponent<jet>().health + " |";
 			Player.tat_laser_execution = true;
-			((jet)enemy.gameObject.GetComponent(typeof(jet))).health = ((jet)enemy.gameObject.GetComponent(typeof(jet))).health - LaserDamage;
+			enemy.GetComponent<jet>().health = enemy.GetComponent<jet>().health - LaserDamage;
 		}
 		if (enemy.gameObject.tag == "bomber")
 		{
-			MissionController.MissionObjective = "| PXS-3 GIANT LASER BEAM ACTIVATED |\n| -" + LaserDamage + " / " + ((bomber)enemy.gameObject.GetComponent(typeof(bomber))).health + " |";
+			MissionController.MissionObjective = "| PXS-3 GIANT LASER BEAM ACTIVATED |\n| -" + LaserDamage + " / " + enemy.GetComponent<bomber>().health + " |";
 			Player.tat_laser_execution = true;
-			((bomber)enemy.gameObject.GetComponent(typeof(bomber))).health = ((bomber)enemy.gameObject.GetComponent(typeof(bomber))).health - LaserDamage;
+			enemy.GetComponent<bomber>().health = enemy.GetComponent<bomber>().health - LaserDamage;
 		}
 		if (enemy.gameObject.tag == "ship")
 		{
-			MissionController.MissionObjective = "| PXS-3 GIANT LASER BEAM ACTIVATED |\n| -" + LaserDamage + " [" + ((heavyship)enemy.gameObject.GetComponent(typeof(heavyship))).health + "sp]";
-			((heavyship)enemy.gameObject.GetComponent(typeof(heavyship))).health = ((heavyship)enemy.gameObject.GetComponent(typeof(heavyship))).health - LaserDamage;
+			MissionController.MissionObjective = "| PXS-3 GIANT LASER BEAM ACTIVATED |\n| -" + LaserDamage + " [" + enemy.GetComponent<heavyship>().health + "sp]";
+			enemy.GetComponent<heavyship>().health = enemy.GetComponent<heavyship>().health - LaserDamage;
 			Player.tat_laser_execution = true;
 		}
 	}

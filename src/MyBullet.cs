@@ -63,28 +63,28 @@ public class MyBullet : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision @object)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
 		float num = UnityEngine.Random.Range((float)MissionController.CannonMaxDamage * 0.3f, (float)MissionController.CannonMaxDamage);
-		if (@object.gameObject.tag == "jet")
+		if (collision.gameObject.tag == "jet")
 		{
-			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<jet>().health + " - " + num.ToString("F0") + " |";
-			@object.gameObject.GetComponent<jet>().health = (int)((float)@object.gameObject.GetComponent<jet>().health - num * DamageMultipiler);
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<jet>().health + " - " + num.ToString("F0") + " |";
+			collision.gameObject.GetComponent<jet>().health = (int)((float)collision.gameObject.GetComponent<jet>().health - num * DamageMultipiler);
 		}
-		if (@object.gameObject.tag == "bomber")
+		if (collision.gameObject.tag == "bomber")
 		{
-			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<bomber>().health + " - " + num.ToString("F0") + " |";
-			@object.gameObject.GetComponent<bomber>().health = (int)((float)@object.gameObject.GetComponent<bomber>().health - num * DamageMultipiler);
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<bomber>().health + " - " + num.ToString("F0") + " |";
+			collision.gameObject.GetComponent<bomber>().health = (int)((float)collision.gameObject.GetComponent<bomber>().health - num * DamageMultipiler);
 		}
-		if (@object.gameObject.tag == "enemymissile")
+		if (collision.gameObject.tag == "enemymissile")
 		{
 			MissionController.InfoMessage = "Enemy Missile Destroyed";
-			UnityEngine.Object.Destroy(@object.gameObject);
+			UnityEngine.Object.Destroy(collision.gameObject);
 		}
-		if (@object.gameObject.tag == "ship")
+		if (collision.gameObject.tag == "ship")
 		{
-			@object.gameObject.GetComponent<heavyship>().health = (int)((float)@object.gameObject.GetComponent<heavyship>().health - num * DamageMultipiler);
-			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<heavyship>().health + " - " + num.ToString("F0") + " |";
+			collision.gameObject.GetComponent<heavyship>().health = (int)((float)collision.gameObject.GetComponent<heavyship>().health - num * DamageMultipiler);
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<heavyship>().health + " - " + num.ToString("F0") + " |";
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
 	}

@@ -641,7 +641,7 @@ public class Player : MonoBehaviour
 	{
 		laserCharge -= MissionController.SmartBombEnergyNeeds;
 		GameObject localObjectSB = (GameObject)GameObject.Instantiate(SmartBombBullet, transform.position, transform.rotation);
-		((smartbomb)localObjectSB.gameObject.GetComponent(typeof(smartbomb))).BombTarget = LaserTarget.gameObject;
+		localObjectSB.GetComponent<smartbomb>().BombTarget = LaserTarget.gameObject;
 		localObjectSB.SetActive(true);
 	}
 	public virtual void LaserSystem()
@@ -679,18 +679,18 @@ public class Player : MonoBehaviour
 			LaserDamage = (int)UnityEngine.Random.Range(LaserMaxDamage * 0.5F, LaserMaxDamage * 1.2F);
 			if (LaserTarget.gameObject.tag == "jet")
 			{
-				((jet)LaserTarget.gameObject.GetComponent(typeof(jet))).health -= LaserDamage;
-				MissionController.InfoMessage = "| " + ((jet)LaserTarget.gameObject.GetComponent(typeof(jet))).health + " - " + LaserDamage.ToString("F0") + " |";
+				LaserTarget.GetComponent<jet>().health -= LaserDamage;
+				MissionController.InfoMessage = "| " + LaserTarget.GetComponent<jet>().health + " - " + LaserDamage.ToString("F0") + " |";
 			}
 			if (LaserTarget.gameObject.tag == "bomber")
 			{
-				((bomber)LaserTarget.gameObject.GetComponent(typeof(bomber))).health -= LaserDamage;
-				MissionController.InfoMessage = "| " + ((bomber)LaserTarget.gameObject.GetComponent(typeof(bomber))).health + " - " + LaserDamage.ToString("F0") + " |";
+				LaserTarget.GetComponent<bomber>().health -= LaserDamage;
+				MissionController.InfoMessage = "| " + LaserTarget.GetComponent<bomber>().health + " - " + LaserDamage.ToString("F0") + " |";
 			}
 			if (LaserTarget.gameObject.tag == "ship")
 			{
-				((heavyship)LaserTarget.gameObject.GetComponent(typeof(heavyship))).health -= LaserDamage;
-				MissionController.InfoMessage = "| " + ((heavyship)LaserTarget.gameObject.GetComponent(typeof(heavyship))).health + " - " + LaserDamage.ToString("F0") + " |";
+				LaserTarget.GetComponent<heavyship>().health -= LaserDamage;
+				MissionController.InfoMessage = "| " + LaserTarget.GetComponent<heavyship>().health + " - " + LaserDamage.ToString("F0") + " |";
 			}
 			LaserTarget = null;
 		}
@@ -893,8 +893,8 @@ public class Player : MonoBehaviour
 				RocketAmount -= 5;
 				GameObject localObjectBIG = (GameObject)GameObject.Instantiate(Rocket_ObjectBIG, RocketStart.transform.position, RocketStart.transform.rotation);
 				localObjectBIG.SetActive(true);
-				((Rocket)localObjectBIG.GetComponent(typeof(Rocket))).MissleTarget = RocketTarget;
-				((Rocket)localObjectBIG.GetComponent(typeof(Rocket))).PlayerRocket = false;
+				localObjectBIG.GetComponent<Rocket>().MissleTarget = RocketTarget;
+				localObjectBIG.GetComponent<Rocket>().PlayerRocket = false;
 				Physics.IgnoreCollision(localObjectBIG.GetComponent<Collider>(), GetComponent<Collider>());
 				audio.PlayOneShot(Sounds_Rocket1, 0.4F);
 				RocketTimerBIG = 0;
@@ -917,8 +917,8 @@ public class Player : MonoBehaviour
 			RocketAmount -= 1;
 			GameObject localObject = (GameObject)GameObject.Instantiate(Rocket_Object, RocketStart.transform.position, RocketStart.transform.rotation);
 			localObject.SetActive(true);
-			((Rocket)localObject.GetComponent(typeof(Rocket))).MissleTarget = RocketTarget;
-			((Rocket)localObject.GetComponent(typeof(Rocket))).PlayerRocket = false;
+			localObject.GetComponent<Rocket>().MissleTarget = RocketTarget;
+			localObject.GetComponent<Rocket>().PlayerRocket = false;
 			Physics.IgnoreCollision(localObject.GetComponent<Collider>(), GetComponent<Collider>());
 			audio.PlayOneShot(Sounds_Rocket1, 0.4F);
 			RocketTimer = 0;
@@ -1027,7 +1027,7 @@ public class Player : MonoBehaviour
 			if ((hit.collider.gameObject.tag == "drop") && hit.distance < 250)
 			{
 				SecureinRange = false;
-				((drop)hit.collider.gameObject.GetComponent(typeof(drop))).Collected = true;
+				hit.collider.gameObject.GetComponent<drop>().Collected = true;
 			}
 			if (hit.collider.gameObject.tag == "levelComponent" && hit.distance < 120)
 			{
@@ -1119,9 +1119,9 @@ public class Player : MonoBehaviour
 			}
 		}
 	}
-	public virtual void OnCollisionEnter(Collision @object)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (@object.gameObject.tag == "levelComponent" || @object.gameObject.tag == "secure")
+		if (collision.gameObject.tag == "levelComponent" || collision.gameObject.tag == "secure")
 		{
 			print("on Collosion Whit Level Object");
 			health -= (int)UnityEngine.Random.Range(800, 1200);

@@ -199,8 +199,8 @@ public class PowerPlant : MonoBehaviour
                 if (Vector3.Distance(RocketTarget.transform.position, transform.position) < 1000) {
                     GameObject newmissile = Instantiate(Rocket_Object, transform.position, transform.rotation) as GameObject;
                     newmissile.SetActive(true);
-                    ((Rocket)newmissile.GetComponent(typeof(Rocket))).MissleTarget = RocketTarget;
-                    ((Rocket)newmissile.GetComponent(typeof(Rocket))).PlayerRocket = false;
+                    newmissile.GetComponent<Rocket>().MissleTarget = RocketTarget;
+                    newmissile.GetComponent<Rocket>().PlayerRocket = false;
                     // Keeps the new missile from colliding with the station it spawns inside.
                     Physics.IgnoreCollision(newmissile.GetComponent<Collider>(), GetComponent<Collider>());
                     rocket_timer = 0;

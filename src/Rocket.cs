@@ -103,11 +103,11 @@ public class Rocket : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision @object)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
 		if (JetRocket)
 		{
-			if (@object.gameObject.tag == "player")
+			if (collision.gameObject.tag == "player")
 			{
 				Damage = UnityEngine.Random.Range(MissionController.Difficulty * 200, MissionController.Difficulty * 800);
 				MissionController.MissionObjective = "INCOMING MISSILE CAUSED DAMAGE \n" + Damage + " SP";
@@ -121,12 +121,12 @@ public class Rocket : MonoBehaviour
 			}
 			return;
 		}
-		if (@object.gameObject.tag == "secure")
+		if (collision.gameObject.tag == "secure")
 		{
-			var lastHealth = (int) @object.gameObject.GetComponent<PowerPlant>().health;
+			var lastHealth = (int) collision.gameObject.GetComponent<PowerPlant>().health;
 			Damage = UnityEngine.Random.Range(1000, 2000 + MissionController.Difficulty * 1500);
-			@object.gameObject.GetComponent<PowerPlant>().health -= Damage;
-			if (!(@object.gameObject.GetComponent<PowerPlant>().health >= 8000))
+			collision.gameObject.GetComponent<PowerPlant>().health -= Damage;
+			if (!(collision.gameObject.GetComponent<PowerPlant>().health >= 8000))
 			{
 				MissionController.InfoMessage = "| POWERPLANT DAMAGE IS CRITICAL |";
 				if (lastHealth > 8000)
@@ -136,25 +136,25 @@ public class Rocket : MonoBehaviour
 			}
 			Expolsion();
 		}
-		if (@object.gameObject.tag == "jet")
+		if (collision.gameObject.tag == "jet")
 		{
 			Damage = (int) UnityEngine.Random.Range(MissionController.MissileMaxDamage * 0.3f, MissionController.MissileMaxDamage);
-			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<jet>().health + " - " + Damage.ToString("F0") + " |";
-			@object.gameObject.GetComponent<jet>().health -= Damage * DamageMultipiler;
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<jet>().health + " - " + Damage.ToString("F0") + " |";
+			collision.gameObject.GetComponent<jet>().health -= Damage * DamageMultipiler;
 			Expolsion();
 		}
-		if (@object.gameObject.tag == "bomber")
+		if (collision.gameObject.tag == "bomber")
 		{
 			Damage = (int) UnityEngine.Random.Range(MissionController.MissileMaxDamage * 0.3f, MissionController.MissileMaxDamage);
-			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<bomber>().health + " - " + Damage.ToString("F0") + " |";
-			@object.gameObject.GetComponent<bomber>().health -= Damage * DamageMultipiler;
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<bomber>().health + " - " + Damage.ToString("F0") + " |";
+			collision.gameObject.GetComponent<bomber>().health -= Damage * DamageMultipiler;
 			Expolsion();
 		}
-		if (@object.gameObject.tag == "ship")
+		if (collision.gameObject.tag == "ship")
 		{
 			Damage = (int) UnityEngine.Random.Range(MissionController.MissileMaxDamage * 0.3f, MissionController.MissileMaxDamage);
-			MissionController.InfoMessage = "| " + @object.gameObject.GetComponent<heavyship>().health + " - " + Damage.ToString("F0") + " |";
-			@object.gameObject.GetComponent<heavyship>().health -= Damage * DamageMultipiler;
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<heavyship>().health + " - " + Damage.ToString("F0") + " |";
+			collision.gameObject.GetComponent<heavyship>().health -= Damage * DamageMultipiler;
 			Expolsion();
 		}
 	}

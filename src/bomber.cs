@@ -103,9 +103,9 @@ public class bomber : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision @object)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (@object.gameObject.tag == "levelComponent")
+		if (collision.gameObject.tag == "levelComponent")
 		{
 			transform.position = new Vector3(transform.position.x, 800, transform.position.z);
 		}

@@ -27,10 +27,10 @@ public class enemyBullet : MonoBehaviour
         if (transform.position.y < -2) { Destroy(gameObject); }
     }
 
-    void OnCollisionEnter(Collision object1)
+    void OnCollisionEnter(Collision collision)
     {
         int temp = UnityEngine.Random.Range(50, MissionController.Difficulty * 150);
-        if (object1.gameObject.tag == "player")
+        if (collision.gameObject.tag == "player")
         {
             temp = UnityEngine.Random.Range(150, 150 + (MissionController.Difficulty * 100) + (EnviromentSetup.Level * 30));
             Player.health -= temp;

@@ -189,8 +189,8 @@ public class heavyship : MonoBehaviour
                 Launch_timer = 0;
                 GameObject bullet;
                 bullet = Instantiate(Missle_root, MissleStartPosition.transform.position, MissleStartPosition.transform.rotation) as GameObject;
-                ((Rocket)bullet.GetComponent(typeof(Rocket))).MissleTarget = PlayerObject;
-                ((Rocket)bullet.GetComponent(typeof(Rocket))).JetRocket = true;
+                bullet.GetComponent<Rocket>().MissleTarget = PlayerObject;
+                bullet.GetComponent<Rocket>().JetRocket = true;
 
                 bullet.SetActive(true);
                 Physics.IgnoreCollision(bullet.GetComponent<Collider>(), GetComponent<Collider>());

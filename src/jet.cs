@@ -76,8 +76,8 @@ public class jet : MonoBehaviour
             Launch_timer = 0;
             GameObject bullet;
             bullet = Instantiate(Missle_root, transform.position, transform.rotation) as GameObject;
-            ((Rocket)bullet.GetComponent(typeof(Rocket))).MissleTarget = Player_Object;
-            ((Rocket)bullet.GetComponent(typeof(Rocket))).JetRocket = true;
+            bullet.GetComponent<Rocket>().MissleTarget = Player_Object;
+            bullet.GetComponent<Rocket>().JetRocket = true;
 
             bullet.SetActive(true);
             Physics.IgnoreCollision(bullet.GetComponent<Collider>(), GetComponent<Collider>());
@@ -116,9 +116,9 @@ public class jet : MonoBehaviour
         transform.rotation = Quaternion.Slerp(transform.rotation, newRotation, Time.deltaTime * 0.8f);
     }
 
-    void OnCollisionEnter(Collision object1)
+    void OnCollisionEnter(Collision collision)
     {
-        if (object1.gameObject.tag == "levelComponent")
+        if (collision.gameObject.tag == "levelComponent")
         {
             transform.position = new Vector3(transform.position.x, 800, transform.position.z);
         }

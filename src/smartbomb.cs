@@ -50,12 +50,12 @@ public class smartbomb : MonoBehaviour
                     // Only targets tagged ship or bomber lose health; a target with any other tag
                     // still triggers the explosion, but takes no damage.
                     if (BombTarget.gameObject.tag == "ship") {
-                        ((heavyship)BombTarget.gameObject.GetComponent(typeof(heavyship))).health -= Damage;
-                        MissionController.InfoMessage = "| SMARTBOMB DAMAGE " + Damage + " |\n [ ENEMY HEALTH " + ((heavyship)BombTarget.gameObject.GetComponent(typeof(heavyship))).health + " ]";
+                        BombTarget.GetComponent<heavyship>().health -= Damage;
+                        MissionController.InfoMessage = "| SMARTBOMB DAMAGE " + Damage + " |\n [ ENEMY HEALTH " + BombTarget.GetComponent<heavyship>().health + " ]";
                     }
                     if (BombTarget.gameObject.tag == "bomber") {
-                        ((bomber)BombTarget.gameObject.GetComponent(typeof(bomber))).health -= Damage;
-                        MissionController.InfoMessage = "| SMARTBOMB DAMAGE " + Damage + " |\n [ ENEMY HEALTH " + ((bomber)BombTarget.gameObject.GetComponent(typeof(bomber))).health + " ]";
+                        BombTarget.GetComponent<bomber>().health -= Damage;
+                        MissionController.InfoMessage = "| SMARTBOMB DAMAGE " + Damage + " |\n [ ENEMY HEALTH " + BombTarget.GetComponent<bomber>().health + " ]";
                     }
                 }
                 Expolsion();
