@@ -93,13 +93,13 @@ public class EnviromentSetup : MonoBehaviour
 	{
 		// GetInt returns 0 when the key has never been saved, which gives full counts with vrmtp
 		// at 1.
-		var aaf = PlayerPrefs.GetInt("GraphicQualitySetting");
+		var graphicQuality = PlayerPrefs.GetInt("GraphicQualitySetting");
 		
-		if (aaf == 0) vrmtp = 1;
-		if (aaf == 1) vrmtp = 0.9f;
+		if (graphicQuality == 0) vrmtp = 1;
+		if (graphicQuality == 1) vrmtp = 0.9f;
 		// With quality 3 and style 1, the structure count is Mathf.Round(35 * 0.75 * 1) =
 		// Mathf.Round(26.25) = 26.
-		if (aaf == 3) vrmtp = 0.75f;
+		if (graphicQuality == 3) vrmtp = 0.75f;
 		
 
 		LoadingGame = true;

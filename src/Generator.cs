@@ -78,11 +78,11 @@ public GameObject[] OblivionDroneForInstance;
 
 public void Awake () {
     		
-	int CTDAssetAmount=PlayerPrefs.GetInt("GraphicQualitySetting");
+	int graphicQuality=PlayerPrefs.GetInt("GraphicQualitySetting");
 	
-	if (CTDAssetAmount==0){CloningDistanceTreshold_secondary=0.9f;}
-	if (CTDAssetAmount==1){CloningDistanceTreshold_secondary=0.75f;}
-	if (CTDAssetAmount==3){CloningDistanceTreshold_secondary=0.6f;}
+	if (graphicQuality==0){CloningDistanceTreshold_secondary=0.9f;}
+	if (graphicQuality==1){CloningDistanceTreshold_secondary=0.75f;}
+	if (graphicQuality==3){CloningDistanceTreshold_secondary=0.6f;}
 
 	Object_GenerateRange=10000+(EnviromentSetup.AreaMultipiler-1)*2500;
 	CloningDistanceTreshold = PlayerPrefs.GetInt("CloningDistanceTreshold");	
@@ -339,8 +339,7 @@ public void ClonerPhisxOptimized(){
 				int Angle_y=Random.Range(0,360);
 				Vector3 eulerAngles=Object_Clones[cloneCursor].transform.eulerAngles;
 				
-				int eulerAngles_y=Angle_y;
-				eulerAngles.y=eulerAngles_y;
+				eulerAngles.y=Angle_y;
 				Object_Clones[cloneCursor].transform.eulerAngles=eulerAngles;
 				Object_Clones[cloneCursor].transform.localScale=new Vector3(Object_Scale[cloneCursor],Object_Scale[cloneCursor],Object_Scale[cloneCursor]);
 				

@@ -356,40 +356,40 @@ public class MissionController : UnityEngine.MonoBehaviour
 			}
 			if (PlayerDroneType == 0)
 			{
-				CannonMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Gun_Damage0");
+				CannonMaxDamage = UnityEngine.PlayerPrefs.GetInt("Gun_Damage0");
 				CannonReloadTime = 30 - 8 * (weaponParams[0] / 20);
-				MissileMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Rocket_Damage0");
+				MissileMaxDamage = UnityEngine.PlayerPrefs.GetInt("Rocket_Damage0");
 				MissileReloadTime = 250 - 60 * (weaponParams[3] / 20);
-				BigMissileMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Rocket_Damage2");
-				LaserMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Laser_Damage0");
+				BigMissileMaxDamage = UnityEngine.PlayerPrefs.GetInt("Rocket_Damage2");
+				LaserMaxDamage = UnityEngine.PlayerPrefs.GetInt("Laser_Damage0");
 				LaserReloadTime = 200;
-				SmartBombMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Demolisher_Damage");
+				SmartBombMaxDamage = UnityEngine.PlayerPrefs.GetInt("Demolisher_Damage");
 				SmartBombReloadTime = 250;
 				SmartBombEnergyNeeds = 20;
 			}
 			if (PlayerDroneType == 1)
 			{
-				CannonMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Gun_Damage1");
+				CannonMaxDamage = UnityEngine.PlayerPrefs.GetInt("Gun_Damage1");
 				CannonReloadTime = 18 - 8 * (weaponParams[1] / 20);
-				MissileMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Rocket_Damage1");
+				MissileMaxDamage = UnityEngine.PlayerPrefs.GetInt("Rocket_Damage1");
 				MissileReloadTime = 200 - 60 * (weaponParams[4] / 20);
-				BigMissileMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Rocket_Damage2");
-				LaserMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Laser_Damage1");
+				BigMissileMaxDamage = UnityEngine.PlayerPrefs.GetInt("Rocket_Damage2");
+				LaserMaxDamage = UnityEngine.PlayerPrefs.GetInt("Laser_Damage1");
 				LaserReloadTime = 200;
-				SmartBombMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Demolisher_Damage");
+				SmartBombMaxDamage = UnityEngine.PlayerPrefs.GetInt("Demolisher_Damage");
 				SmartBombReloadTime = 250;
 				SmartBombEnergyNeeds = 20;
 			}
 			if (PlayerDroneType == 2)
 			{
-				CannonMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Gun_Damage2");
+				CannonMaxDamage = UnityEngine.PlayerPrefs.GetInt("Gun_Damage2");
 				CannonReloadTime = 8 - 4 * (weaponParams[2] / 20);
-				MissileMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Rocket_Damage1");
+				MissileMaxDamage = UnityEngine.PlayerPrefs.GetInt("Rocket_Damage1");
 				MissileReloadTime = 175 - 60 * (weaponParams[5] / 20);
-				BigMissileMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Rocket_Damage2");
-				LaserMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Laser_Damage1");
+				BigMissileMaxDamage = UnityEngine.PlayerPrefs.GetInt("Rocket_Damage2");
+				LaserMaxDamage = UnityEngine.PlayerPrefs.GetInt("Laser_Damage1");
 				LaserReloadTime = 160;
-				SmartBombMaxDamage = (int)UnityEngine.PlayerPrefs.GetInt("Demolisher_Damage");
+				SmartBombMaxDamage = UnityEngine.PlayerPrefs.GetInt("Demolisher_Damage");
 				SmartBombReloadTime = 500;
 				SmartBombEnergyNeeds = 20;
 			}
@@ -567,9 +567,9 @@ public class MissionController : UnityEngine.MonoBehaviour
 				}
 				if (LevelSuccess == true)
 				{
-					int temp = UnityEngine.PlayerPrefs.GetInt("stat_missioncompletted");
-					temp++;
-					UnityEngine.PlayerPrefs.SetInt("stat_missioncompletted", temp);
+					int missionsCompleted = UnityEngine.PlayerPrefs.GetInt("stat_missioncompletted");
+					missionsCompleted++;
+					UnityEngine.PlayerPrefs.SetInt("stat_missioncompletted", missionsCompleted);
 					UnityEngine.PlayerPrefs.SetFloat("stat_lastgametime", local_stat_totalgametime);
 					if (Difficulty == 1)
 					{
@@ -903,8 +903,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Ultimate, cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Ultimate, clonePosition, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}
@@ -914,8 +914,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(FlyCarrier, cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(FlyCarrier, clonePosition, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}
@@ -925,8 +925,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(FlyDroneBase, cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(FlyDroneBase, clonePosition, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}
@@ -936,8 +936,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(FlyHarvester_, cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), 2000, UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(FlyHarvester_, clonePosition, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}
@@ -947,8 +947,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(200,600), UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Jet_Root[UnityEngine.Random.Range(0,Jet_Root.Length)], cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(200,600), UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Jet_Root[UnityEngine.Random.Range(0,Jet_Root.Length)], clonePosition, UnityEngine.Quaternion.identity);
 				TotalEnemy++;
 				CloneItem.SetActive(true);
 			}
@@ -959,8 +959,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(500,600), UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Drop_Root, cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(500,600), UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Drop_Root, clonePosition, UnityEngine.Quaternion.identity);
 				TotalDropItem++;
 				CloneItem.SetActive(true);
 			}
@@ -971,9 +971,9 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 9000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(200,600), UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(200,600), UnityEngine.Random.Range(xyRange,-xyRange));
 				TotalEnemy++;
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Bomber_Root[UnityEngine.Random.Range(0,Bomber_Root.Length)], cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Bomber_Root[UnityEngine.Random.Range(0,Bomber_Root.Length)], clonePosition, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}
@@ -983,8 +983,8 @@ public class MissionController : UnityEngine.MonoBehaviour
 			int xyRange = 8000;
 			for (int i = 0; i < amount; i += 1)
 			{
-				UnityEngine.Vector3 cloneLook = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(y,y + 300), UnityEngine.Random.Range(xyRange,-xyRange));
-				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(PowerPlant_Root[UnityEngine.Random.Range(0,PowerPlant_Root.Length)], cloneLook, UnityEngine.Quaternion.identity);
+				UnityEngine.Vector3 clonePosition = new UnityEngine.Vector3(UnityEngine.Random.Range(xyRange,-xyRange), UnityEngine.Random.Range(y,y + 300), UnityEngine.Random.Range(xyRange,-xyRange));
+				UnityEngine.GameObject CloneItem = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(PowerPlant_Root[UnityEngine.Random.Range(0,PowerPlant_Root.Length)], clonePosition, UnityEngine.Quaternion.identity);
 				CloneItem.SetActive(true);
 			}
 		}

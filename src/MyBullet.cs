@@ -30,7 +30,7 @@ public class MyBullet : MonoBehaviour
 		{
 			DamageMultipiler = 1f;
 		}
-		if ((double)DamageMultipiler == 0.0)
+		if (DamageMultipiler == 0f)
 		{
 			DamageMultipiler = 1f;
 		}
@@ -43,7 +43,7 @@ public class MyBullet : MonoBehaviour
 		timer++;
 		if (timer > 80)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		if (Target != null)
 		{
@@ -55,45 +55,45 @@ public class MyBullet : MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		if (!(transform.position.y >= -2f))
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		float num = UnityEngine.Random.Range((float)MissionController.CannonMaxDamage * 0.3f, (float)MissionController.CannonMaxDamage);
+		float damage = UnityEngine.Random.Range(MissionController.CannonMaxDamage * 0.3f, MissionController.CannonMaxDamage);
 		if (collision.gameObject.tag == "jet")
 		{
-			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<jet>().health + " - " + num.ToString("F0") + " |";
-			collision.gameObject.GetComponent<jet>().health = (int)((float)collision.gameObject.GetComponent<jet>().health - num * DamageMultipiler);
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<jet>().health + " - " + damage.ToString("F0") + " |";
+			collision.gameObject.GetComponent<jet>().health = (int)(collision.gameObject.GetComponent<jet>().health - damage * DamageMultipiler);
 		}
 		if (collision.gameObject.tag == "bomber")
 		{
-			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<bomber>().health + " - " + num.ToString("F0") + " |";
-			collision.gameObject.GetComponent<bomber>().health = (int)((float)collision.gameObject.GetComponent<bomber>().health - num * DamageMultipiler);
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<bomber>().health + " - " + damage.ToString("F0") + " |";
+			collision.gameObject.GetComponent<bomber>().health = (int)(collision.gameObject.GetComponent<bomber>().health - damage * DamageMultipiler);
 		}
 		if (collision.gameObject.tag == "enemymissile")
 		{
 			MissionController.InfoMessage = "Enemy Missile Destroyed";
-			UnityEngine.Object.Destroy(collision.gameObject);
+			Destroy(collision.gameObject);
 		}
 		if (collision.gameObject.tag == "ship")
 		{
-			collision.gameObject.GetComponent<heavyship>().health = (int)((float)collision.gameObject.GetComponent<heavyship>().health - num * DamageMultipiler);
-			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<heavyship>().health + " - " + num.ToString("F0") + " |";
+			collision.gameObject.GetComponent<heavyship>().health = (int)(collision.gameObject.GetComponent<heavyship>().health - damage * DamageMultipiler);
+			MissionController.InfoMessage = "| " + collision.gameObject.GetComponent<heavyship>().health + " - " + damage.ToString("F0") + " |";
 		}
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	public virtual void Expolsion()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(ExplodeObject, base.transform.position, Quaternion.identity);
-		gameObject.SetActive(value: true);
-		gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
-		UnityEngine.Object.Destroy(base.gameObject);
+		GameObject explosion = (GameObject)Instantiate(ExplodeObject, transform.position, Quaternion.identity);
+		explosion.SetActive(true);
+		explosion.transform.localScale = new Vector3(3f, 3f, 3f);
+		Destroy(gameObject);
 	}
 }

@@ -53,7 +53,7 @@ public class NormalInput : MonoBehaviour
 		if (Enabled)
 		{
 			AndroidMode = true;
-			Width = (float)Screen.width * 0.2f;
+			Width = Screen.width * 0.2f;
 		}
 	}
 
@@ -66,18 +66,14 @@ public class NormalInput : MonoBehaviour
 		if (Touch_0_GUIEnbaled)
 		{
 			Rect position = new Rect(DeltaTouchPosition.x - Width * 0.5f, DeltaTouchPosition.y - Width * 0.5f, Width, Width);
-			float num = Width * 0.5f;
-			float num2 = Width * 0.5f;
-			Rect position2 = new Rect(DeltaTouchPosition.x - Velocity_x * num - Width / 2f, DeltaTouchPosition.y - Velocity_y * num2 - Width / 2f, Width, Width);
+			Rect position2 = new Rect(DeltaTouchPosition.x - Velocity_x * (Width * 0.5f) - Width / 2f, DeltaTouchPosition.y - Velocity_y * (Width * 0.5f) - Width / 2f, Width, Width);
 			GUI.DrawTexture(position2, GUITextures[0]);
 			GUI.DrawTexture(position, GUITextures[1]);
 		}
 		if (SecondTouchEnabled && Touch_1_GUIEnbaled)
 		{
 			Rect position3 = new Rect(DeltaTouchPosition1.x - Width * 0.5f, DeltaTouchPosition1.y - Width * 0.5f, Width, Width);
-			float num3 = Width * 0.5f;
-			float num4 = Width * 0.5f;
-			Rect position4 = new Rect(DeltaTouchPosition1.x - Velocity_x1 * num3 - Width / 2f, DeltaTouchPosition1.y - Velocity_y1 * num4 - Width / 2f, Width, Width);
+			Rect position4 = new Rect(DeltaTouchPosition1.x - Velocity_x1 * (Width * 0.5f) - Width / 2f, DeltaTouchPosition1.y - Velocity_y1 * (Width * 0.5f) - Width / 2f, Width, Width);
 			GUI.DrawTexture(position4, GUITextures[0]);
 			GUI.DrawTexture(position3, GUITextures[2]);
 		}
@@ -103,7 +99,7 @@ public class NormalInput : MonoBehaviour
 		if (!Input.GetMouseButton(0))
 		{
 			DeltaTouchPosition.x = Input.mousePosition.x;
-			DeltaTouchPosition.y = (float)Screen.height - Input.mousePosition.y;
+			DeltaTouchPosition.y = Screen.height - Input.mousePosition.y;
 			Velocity_x = 0f;
 			Velocity_y = 0f;
 			Touch_0_GUIEnbaled = false;
@@ -112,7 +108,7 @@ public class NormalInput : MonoBehaviour
 		{
 			Touch_0_GUIEnbaled = true;
 			CurrentTouchPosition.x = Input.mousePosition.x;
-			CurrentTouchPosition.y = (float)Screen.height - Input.mousePosition.y;
+			CurrentTouchPosition.y = Screen.height - Input.mousePosition.y;
 			Velocity_x = Mathf.Clamp((DeltaTouchPosition.x - CurrentTouchPosition.x) / Width * 2f, -1f, 1f);
 			Velocity_y = Mathf.Clamp((DeltaTouchPosition.y - CurrentTouchPosition.y) / Width * 2f, -1f, 1f);
 		}
@@ -120,17 +116,17 @@ public class NormalInput : MonoBehaviour
 
 	public virtual void AndroidInput()
 	{
-		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && Input.GetTouch(0).position.x > (float)Screen.width * 0.5f)
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && Input.GetTouch(0).position.x > Screen.width * 0.5f)
 		{
 			Touch1_ID = Input.GetTouch(0).fingerId;
 			DeltaTouchPosition.x = Input.GetTouch(0).position.x;
-			DeltaTouchPosition.y = (float)Screen.height - Input.GetTouch(0).position.y;
+			DeltaTouchPosition.y = Screen.height - Input.GetTouch(0).position.y;
 			Touch_0_GUIEnbaled = true;
 		}
-		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(0).position.x > (float)Screen.width * 0.5f)
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(0).position.x > Screen.width * 0.5f)
 		{
 			CurrentTouchPosition.x = Input.GetTouch(0).position.x;
-			CurrentTouchPosition.y = (float)Screen.height - Input.GetTouch(0).position.y;
+			CurrentTouchPosition.y = Screen.height - Input.GetTouch(0).position.y;
 			Touch_0_GUIEnbaled = true;
 			Velocity_x = Mathf.Clamp((DeltaTouchPosition.x - CurrentTouchPosition.x) / Width * 2f, -1f, 1f);
 			Velocity_y = Mathf.Clamp((DeltaTouchPosition.y - CurrentTouchPosition.y) / Width * 2f, -1f, 1f);
@@ -141,17 +137,17 @@ public class NormalInput : MonoBehaviour
 			Velocity_x = 0f;
 			Velocity_y = 0f;
 		}
-		if (Input.touchCount == 2 && Input.GetTouch(1).phase == TouchPhase.Began && Input.GetTouch(1).position.x < (float)Screen.width * 0.5f)
+		if (Input.touchCount == 2 && Input.GetTouch(1).phase == TouchPhase.Began && Input.GetTouch(1).position.x < Screen.width * 0.5f)
 		{
 			Touch2_ID = Input.GetTouch(1).fingerId;
 			DeltaTouchPosition1.x = Input.GetTouch(1).position.x;
-			DeltaTouchPosition1.y = (float)Screen.height - Input.GetTouch(1).position.y;
+			DeltaTouchPosition1.y = Screen.height - Input.GetTouch(1).position.y;
 			Touch_1_GUIEnbaled = true;
 		}
-		if (Input.touchCount == 2 && Input.GetTouch(1).phase == TouchPhase.Moved && Input.GetTouch(1).position.x < (float)Screen.width * 0.5f)
+		if (Input.touchCount == 2 && Input.GetTouch(1).phase == TouchPhase.Moved && Input.GetTouch(1).position.x < Screen.width * 0.5f)
 		{
 			CurrentTouchPosition1.x = Input.GetTouch(1).position.x;
-			CurrentTouchPosition1.y = (float)Screen.height - Input.GetTouch(1).position.y;
+			CurrentTouchPosition1.y = Screen.height - Input.GetTouch(1).position.y;
 			Touch_1_GUIEnbaled = true;
 			Velocity_x1 = Mathf.Clamp((DeltaTouchPosition1.x - CurrentTouchPosition1.x) / Width * 2f, -1f, 1f);
 			Velocity_y1 = Mathf.Clamp((DeltaTouchPosition1.y - CurrentTouchPosition1.y) / Width * 2f, -1f, 1f);
@@ -183,13 +179,13 @@ public class NormalInput : MonoBehaviour
 		{
 			Touch1_ID = Input.GetTouch(0).fingerId;
 			DeltaTouchPosition.x = Input.GetTouch(0).position.x;
-			DeltaTouchPosition.y = (float)Screen.height - Input.GetTouch(0).position.y;
+			DeltaTouchPosition.y = Screen.height - Input.GetTouch(0).position.y;
 			Touch_0_GUIEnbaled = true;
 		}
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
 		{
 			CurrentTouchPosition.x = Input.GetTouch(0).position.x;
-			CurrentTouchPosition.y = (float)Screen.height - Input.GetTouch(0).position.y;
+			CurrentTouchPosition.y = Screen.height - Input.GetTouch(0).position.y;
 			Touch_0_GUIEnbaled = true;
 			Velocity_x = Mathf.Clamp((DeltaTouchPosition.x - CurrentTouchPosition.x) / Width * 2f, -1f, 1f);
 			Velocity_y = Mathf.Clamp((DeltaTouchPosition.y - CurrentTouchPosition.y) / Width * 2f, -1f, 1f);
@@ -204,13 +200,13 @@ public class NormalInput : MonoBehaviour
 		{
 			Touch2_ID = Input.GetTouch(1).fingerId;
 			DeltaTouchPosition1.x = Input.GetTouch(1).position.x;
-			DeltaTouchPosition1.y = (float)Screen.height - Input.GetTouch(1).position.y;
+			DeltaTouchPosition1.y = Screen.height - Input.GetTouch(1).position.y;
 			Touch_1_GUIEnbaled = true;
 		}
 		if (Input.touchCount == 2 && Input.GetTouch(1).phase == TouchPhase.Moved)
 		{
 			CurrentTouchPosition1.x = Input.GetTouch(1).position.x;
-			CurrentTouchPosition1.y = (float)Screen.height - Input.GetTouch(1).position.y;
+			CurrentTouchPosition1.y = Screen.height - Input.GetTouch(1).position.y;
 			Touch_1_GUIEnbaled = true;
 			Velocity_x1 = Mathf.Clamp((DeltaTouchPosition1.x - CurrentTouchPosition1.x) / Width * 2f, -1f, 1f);
 			Velocity_y1 = Mathf.Clamp((DeltaTouchPosition1.y - CurrentTouchPosition1.y) / Width * 2f, -1f, 1f);

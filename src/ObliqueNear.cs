@@ -29,13 +29,13 @@ public class ObliqueNear : UnityEngine.MonoBehaviour
 		GetComponent<UnityEngine.Camera>().ResetProjectionMatrix();
 		UnityEngine.Matrix4x4 projectionMatrix = GetComponent<UnityEngine.Camera>().projectionMatrix;
 		UnityEngine.Matrix4x4 worldToCameraMatrix = GetComponent<UnityEngine.Camera>().worldToCameraMatrix;
-		UnityEngine.Vector3 rhs = worldToCameraMatrix.MultiplyPoint(plane.position);
-		UnityEngine.Vector3 vector = worldToCameraMatrix.MultiplyVector(-UnityEngine.Vector3.up);
-		vector.Normalize();
-		UnityEngine.Vector4 vector2 = vector;
+		UnityEngine.Vector3 planePosition = worldToCameraMatrix.MultiplyPoint(plane.position);
+		UnityEngine.Vector3 normal = worldToCameraMatrix.MultiplyVector(-UnityEngine.Vector3.up);
+		normal.Normalize();
+		UnityEngine.Vector4 clipPlane = normal;
 		// Setting w to -dot(n, p) puts the plane through plane's position; plane's rotation is
 		// ignored, since the normal is always world down.
-		vector2.w = 0f - UnityEngine.Vector3.Dot(vector, rhs);
-		GetComponent<UnityEngine.Camera>().projectionMatrix = CalculateObliqueMatrix(projectionMatrix, vector2);
+		clipPlane.w = -UnityEngine.Vector3.Dot(normal, planePosition);
+		GetComponent<UnityEngine.Camera>().projectionMatrix = CalculateObliqueMatrix(projectionMatrix, clipPlane);
 	}
 }

@@ -327,9 +327,9 @@ public class Player : MonoBehaviour
 			DroneDamageIndicator();
 			if (Input.GetKeyDown(KeyCode.F4))
 			{
-				string TempSC1 = @"c:\temp\scr_" + EnviromentSetup.EnviromentPresent + "_" + Time.time + ".png";
-				Application.CaptureScreenshot(TempSC1, 2);
-				print("Screenshot made" + TempSC1);
+				string screenshotPath = @"c:\temp\scr_" + EnviromentSetup.EnviromentPresent + "_" + Time.time + ".png";
+				Application.CaptureScreenshot(screenshotPath, 2);
+				print("Screenshot made" + screenshotPath);
 			}
 		}
 	}
@@ -646,7 +646,6 @@ public class Player : MonoBehaviour
 	}
 	public virtual void LaserSystem()
 	{
-		bool LaserBeamActive = true;
 		if (laserReload > MissionController.electric_storage)
 		{
 			laserReload = MissionController.electric_storage;
@@ -665,7 +664,7 @@ public class Player : MonoBehaviour
 		{
 			laserReload--;
 		}
-		if (laserReload < (LaserReloadTime - 8) && LaserBeam.active == LaserBeamActive)
+		if (laserReload < (LaserReloadTime - 8) && LaserBeam.active)
 		{
 			LaserBeam.SetActive(false);
 		}
@@ -864,7 +863,6 @@ public class Player : MonoBehaviour
 	}
 	public virtual void RocketTargetIndicator()
 	{
-		bool RocketIndAV = true;
 		if (RocketTarget != null)
 		{
 			if (!RocketTargetIndicatorObject.active)
@@ -874,7 +872,7 @@ public class Player : MonoBehaviour
 			RocketTargetIndicatorObject.transform.position = RocketTarget.transform.position;
 			RocketTargetIndicatorObject.transform.LookAt(transform.position);
 		}
-		else if (RocketTargetIndicatorObject.active == RocketIndAV)
+		else if (RocketTargetIndicatorObject.active)
 		{
 			RocketTargetIndicatorObject.SetActive(false);
 		}
@@ -929,9 +927,7 @@ public class Player : MonoBehaviour
 		if (MissionController.CannonBoost_time > 0)
 		{
 			MissionController.CannonBoost_time--;
-			float TempDisplayTimer;
-			TempDisplayTimer = default(float);
-			TempDisplayTimer = MissionController.CannonBoost_time / 60;
+			float TempDisplayTimer = MissionController.CannonBoost_time / 60;
 			CannonAmount = (int)(MissionController.gun_storage * 0.65F);
 			MissionController.CannonReloadTime = 5;
 			MissionController.MissionObjective = "CANNON OVERCHARGE ACTIVE\n" + TempDisplayTimer.ToString("F0") + " SEC";
@@ -1124,7 +1120,7 @@ public class Player : MonoBehaviour
 		if (collision.gameObject.tag == "levelComponent" || collision.gameObject.tag == "secure")
 		{
 			print("on Collosion Whit Level Object");
-			health -= (int)UnityEngine.Random.Range(800, 1200);
+			health -= UnityEngine.Random.Range(800, 1200);
 		}
 	}
 	public virtual void FPS()
@@ -1134,7 +1130,7 @@ public class Player : MonoBehaviour
 		++frames;
 		if (timeleft <= 0.0)
 		{
-			this.fps = accum / (float)frames;
+			this.fps = accum / frames;
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;
@@ -1149,7 +1145,7 @@ public class Player : MonoBehaviour
 			sampleintervall = 0;
 			sampleCount++;
 			fpsaccum += this.fps;
-			avergaeFps = fpsaccum / (float)sampleCount;
+			avergaeFps = fpsaccum / sampleCount;
 			if (sampleCount > 25)
 			{
 				PlayerPrefs.SetFloat("FPSStatistic", avergaeFps);

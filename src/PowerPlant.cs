@@ -126,8 +126,8 @@ public class PowerPlant : MonoBehaviour
                         }
                         // Integer division: a RadarTimer of 450 gives 7, which F1 shows as 7.0
                         // seconds.
-                        int div = MissionController.RadarTimer / 60;
-                        MissionController.InfoMessage = "| RESUPPLY |\n [CANNON " + Player.CannonAmount + " ]\n[MISSILE "+Player.RocketAmount+"]\n[RADAR CHARGE "+div.ToString("F1")+" SEC]";
+                        int radarSeconds = MissionController.RadarTimer / 60;
+                        MissionController.InfoMessage = "| RESUPPLY |\n [CANNON " + Player.CannonAmount + " ]\n[MISSILE "+Player.RocketAmount+"]\n[RADAR CHARGE "+radarSeconds.ToString("F1")+" SEC]";
                     }
 
                     // At difficulty 3 or higher, only cannon ammunition is refilled.
@@ -146,11 +146,10 @@ public class PowerPlant : MonoBehaviour
                 }
             }
             if (lightbeam != null) {
-                var vectorIndexed = lightbeam.transform.localScale;
-                var scaleY = ScaleY;
+                var beamScale = lightbeam.transform.localScale;
                 // Only the Y scale follows the health ratio; X and Z keep their current values.
-                vectorIndexed.y = scaleY;
-                lightbeam.transform.localScale = vectorIndexed;
+                beamScale.y = ScaleY;
+                lightbeam.transform.localScale = beamScale;
             }
             updatetimer = 0;
         }
@@ -250,18 +249,17 @@ public class PowerPlant : MonoBehaviour
     /// </summary>
     public virtual GameObject GetClosestObject (string tag){
 
-        GameObject nearestobject1 = null;
-        GameObject[] m_parts_list;
-        m_parts_list = GameObject.FindGameObjectsWithTag(tag); //fill the array
+        GameObject nearest = null;
+        GameObject[] tagged = GameObject.FindGameObjectsWithTag(tag);
 
-        foreach (GameObject aux_a in m_parts_list) {
-            if (!nearestobject1) {
-                nearestobject1 = aux_a;
+        foreach (GameObject candidate in tagged) {
+            if (!nearest) {
+                nearest = candidate;
             }
-            if (Vector3.Distance (transform.position, aux_a.transform.position) <= Vector3.Distance (transform.position, nearestobject1.transform.position)) {
-                nearestobject1 = aux_a;
+            if (Vector3.Distance (transform.position, candidate.transform.position) <= Vector3.Distance (transform.position, nearest.transform.position)) {
+                nearest = candidate;
             }
          }
-        return nearestobject1;
+        return nearest;
     }
 }

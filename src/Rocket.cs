@@ -46,7 +46,7 @@ public class Rocket : MonoBehaviour
 		{
 			DamageMultipiler = 1;
 		}
-		if (BomberRocket || JetRocket && typeof(Player) != null)
+		if (BomberRocket || JetRocket)
 		{
 			playerDistance = Vector3.Distance(Player_object.transform.position, transform.position);
 			if (!(playerDistance >= 3500))

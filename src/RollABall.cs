@@ -24,7 +24,7 @@ public class RollABall : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		// Treats the collider's x extent as the radius, giving the circumference.
-		circ = 6.28318548f * GetComponent<UnityEngine.Collider>().bounds.extents.x;
+		circ = 2f * UnityEngine.Mathf.PI * GetComponent<UnityEngine.Collider>().bounds.extents.x;
 		previousPosition = transform.position;
 	}
 
@@ -37,11 +37,11 @@ public class RollABall : UnityEngine.MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		UnityEngine.Vector3 vector = transform.position - previousPosition;
-		vector = new UnityEngine.Vector3(vector.z, 0f, -vector.x);
+		UnityEngine.Vector3 moved = transform.position - previousPosition;
+		UnityEngine.Vector3 axis = new UnityEngine.Vector3(moved.z, 0f, -moved.x);
 		// Degrees equal distance divided by circumference times 360, so moving 1 unit along z with
 		// circ 3.14 rotates about 115 degrees.
-		transform.Rotate(vector / circ * 360f, UnityEngine.Space.World);
+		transform.Rotate(axis / circ * 360f, UnityEngine.Space.World);
 		previousPosition = transform.position;
 	}
 }

@@ -83,9 +83,8 @@ public class bomber : MonoBehaviour
 
 	public virtual void IndicatorREd()
 	{
-		var flag = true;
 		RedScale = playerdistance * 0.01f;
-		if (!MissionController.RadarEnabled && !InRadarRange && Indicator_red.active == flag)
+		if (!MissionController.RadarEnabled && !InRadarRange && Indicator_red.active)
 		{
 			Indicator_red.SetActive(false);
 		}
@@ -277,10 +276,10 @@ public class bomber : MonoBehaviour
 	{
 		float player_rank;
 		float extraPoints;
-		player_rank = (float) PlayerPrefs.GetFloat("rank");
+		player_rank = PlayerPrefs.GetFloat("rank");
 		player_rank = player_rank + (0.015f + 0.01f * MissionController.Difficulty);
 		PlayerPrefs.SetFloat("rank", player_rank);
-		extraPoints = (float) PlayerPrefs.GetFloat("upgradepoints");
+		extraPoints = PlayerPrefs.GetFloat("upgradepoints");
 		extraPoints = extraPoints + (0.06f * MissionController.Difficulty);
 		PlayerPrefs.SetFloat("upgradepoints", extraPoints);
 		MissionController.local_stat_rankgot = MissionController.local_stat_rankgot + (0.015f + 0.01f * MissionController.Difficulty);

@@ -176,7 +176,7 @@ public class drop : MonoBehaviour
 			{
 				Amount = UnityEngine.Random.Range(0.11f, 0.39f + MissionController.Difficulty * 0.2f);
 				float player_upgradepoints;
-				player_upgradepoints = (float) PlayerPrefs.GetFloat("upgradepoints");
+				player_upgradepoints = PlayerPrefs.GetFloat("upgradepoints");
 				player_upgradepoints = player_upgradepoints + Amount;
 				PlayerPrefs.SetFloat("upgradepoints", player_upgradepoints);
 				MissionController.CollectedUpgradePoints = MissionController.CollectedUpgradePoints + Amount;

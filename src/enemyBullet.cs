@@ -29,11 +29,11 @@ public class enemyBullet : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        int temp = UnityEngine.Random.Range(50, MissionController.Difficulty * 150);
+        int damage = UnityEngine.Random.Range(50, MissionController.Difficulty * 150);
         if (collision.gameObject.tag == "player")
         {
-            temp = UnityEngine.Random.Range(150, 150 + (MissionController.Difficulty * 100) + (EnviromentSetup.Level * 30));
-            Player.health -= temp;
+            damage = UnityEngine.Random.Range(150, 150 + (MissionController.Difficulty * 100) + (EnviromentSetup.Level * 30));
+            Player.health -= damage;
             Player.PlayerDrone_DamageTimer = 18;
             Destroy(gameObject);
         }

@@ -258,8 +258,8 @@ public class heavyship : MonoBehaviour
                 BeamTimer = 0;
                 if (BeamAngleDifference < 2.0)
                 {
-                    int temp = UnityEngine.Random.Range(80, 150 + (MissionController.Difficulty * 20) + (EnviromentSetup.Level * 15));
-                    Player.health -= temp;
+                    int damage = UnityEngine.Random.Range(80, 150 + (MissionController.Difficulty * 20) + (EnviromentSetup.Level * 15));
+                    Player.health -= damage;
                     Player.PlayerDrone_DamageTimer = 15;
                 }
             }
@@ -289,9 +289,9 @@ public class heavyship : MonoBehaviour
     {
         if (this.drop != null)
         {
-            GameObject drone;
-            drone = Instantiate(this.drop, transform.position + new Vector3(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-5, 5)), transform.rotation) as GameObject;
-            drone.SetActive(true);
+            GameObject item;
+            item = Instantiate(this.drop, transform.position + new Vector3(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-5, 5)), transform.rotation) as GameObject;
+            item.SetActive(true);
         }
     }
 }

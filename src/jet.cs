@@ -161,9 +161,9 @@ public class jet : MonoBehaviour
     }
 
     void DropItem() {
-        GameObject drone;
-        drone = Instantiate(this.drop, transform.position, transform.rotation) as GameObject;
-        drone.SetActive(true);
+        GameObject item;
+        item = Instantiate(this.drop, transform.position, transform.rotation) as GameObject;
+        item.SetActive(true);
     }
 
     void AddRank()

@@ -1216,7 +1216,7 @@ public class menu : MonoBehaviour {
 	   // Unique time build                     
 	   ptime = "?p=" + Random.Range(111111, 999999);  
 
-	    string internettest = "http://games-host.example/android/gameassets/onlinesettings.xml".ToString() + ptime;
+	    string internettest = "http://games-host.example/android/gameassets/onlinesettings.xml" + ptime;
 
 
 	   WWW xml = new WWW(internettest);
@@ -1248,8 +1248,8 @@ public class menu : MonoBehaviour {
 		   ptime = "?p=" + Random.Range(111111, 999999);  
 
 		    string drone17_pro_text = "";
-		   	if (LiteVersion) drone17_pro_text = ("http://games-host.example/android/drone17/drone17_pro_text.xml").ToString() + ptime;
-		    else drone17_pro_text = ("http://games-host.example/android/drone17_pro/drone17_mainmessage_text.xml").ToString() + ptime;
+		   	if (LiteVersion) drone17_pro_text = "http://games-host.example/android/drone17/drone17_pro_text.xml" + ptime;
+		    else drone17_pro_text = "http://games-host.example/android/drone17_pro/drone17_mainmessage_text.xml" + ptime;
 
 
 		   WWW xml = new WWW(drone17_pro_text);
@@ -1269,7 +1269,7 @@ public class menu : MonoBehaviour {
 
 		    string drone17_pro_urlfile_url = "";
 
-			 drone17_pro_urlfile_url = ("http://games-host.example/android/drone17/drone17_pro_link.xml").ToString() + ptime;
+			 drone17_pro_urlfile_url = "http://games-host.example/android/drone17/drone17_pro_link.xml" + ptime;
 
 
 		   WWW xml = new WWW(drone17_pro_urlfile_url);

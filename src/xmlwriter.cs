@@ -13,7 +13,7 @@ public class xmlwriter : MonoBehaviour
     public GameObject[] Database_GameObjects;
     public GameObject[] AllGameObjectInScene;
     public bool Executed;
-    private int CloneCound;
+    private int CloneCount;
 
     public virtual void Start ()
     {
@@ -30,20 +30,20 @@ public class xmlwriter : MonoBehaviour
     }
 
     public virtual void readSceneConistence (){
-        StreamWriter sr = new StreamWriter(Application.dataPath + "/save_" + EnviromentSetup.EnviromentPresent + ".xml",false); //true = append / false = new
+        StreamWriter writer = new StreamWriter(Application.dataPath + "/save_" + EnviromentSetup.EnviromentPresent + ".xml",false); //true = append / false = new
         GameObject[] all;
         all = FindObjectsOfType(typeof(GameObject)) as GameObject[];
         for (var i = 0; i < all.Length; i++) {
-            string aux_str = all[i].name;
-            if (aux_str.Contains("(Clone)")) {
-                CloneCound = CloneCound + 1;
+            string objectName = all[i].name;
+            if (objectName.Contains("(Clone)")) {
+                CloneCount = CloneCount + 1;
                 // Drops the last 7 characters, the length of (Clone), so Rock(Clone) becomes Rock.
                 // This assumes the suffix ends the name.
-                string realname = aux_str.Substring(0,aux_str.Length - 7);
-                sr.Write(System.FormattableString.Invariant($"{realname},{all[i].transform.position.x},{all[i].transform.position.y},{all[i].transform.position.z},{all[i].transform.eulerAngles.x},{all[i].transform.eulerAngles.y},{all[i].transform.eulerAngles.z}\n"));
+                string realname = objectName.Substring(0,objectName.Length - 7);
+                writer.Write(System.FormattableString.Invariant($"{realname},{all[i].transform.position.x},{all[i].transform.position.y},{all[i].transform.position.z},{all[i].transform.eulerAngles.x},{all[i].transform.eulerAngles.y},{all[i].transform.eulerAngles.z}\n"));
             }
         }
-        print("Clonenes item:"+CloneCound+" Write To:"+Application.dataPath+"/save_"+EnviromentSetup.EnviromentPresent+".xml");
-        sr.Close();       //CLOSE THE FILE
+        print("Clonenes item:"+CloneCount+" Write To:"+Application.dataPath+"/save_"+EnviromentSetup.EnviromentPresent+".xml");
+        writer.Close();       //CLOSE THE FILE
     }
 }
