@@ -270,8 +270,11 @@ namespace UnityEngine
         }
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-        public void Rotate(Vector3 eulers, Space relativeTo) =>
-            rotation = relativeTo == Space.World ? Quaternion.Euler(eulers) * rotation : rotation * Quaternion.Euler(eulers);
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) Rotate(eulers);
+            else rotation = Quaternion.Euler(eulers) * rotation;
+        }
         public void Translate(Vector3 translation) => position = position + rotation * translation;
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 
